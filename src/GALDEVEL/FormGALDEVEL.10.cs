@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using GalvoTec.DCUserControl;
+using GalvoTec.ValleTra;
 
 namespace GalvoTec.GALDEVEL
 {

@@ -268,10 +268,10 @@ namespace GalvoTec.GALDEVEL
         this.imageArray.Clear();
         // Saves the still picture as 00.png and deletes Theme.zt, so that only the still picture
         // remains as the saved theme. A missing Theme.zt is ignored.
-        image.Save(this.GifDirectory + "\\00.png", ImageFormat.Png);
+        image.Save(this.GifDirectory + "/00.png", ImageFormat.Png);
         try
         {
-          File.Delete(this.GifDirectory + "\\Theme.zt");
+          File.Delete(this.GifDirectory + "/Theme.zt");
         }
         catch
         {
@@ -339,14 +339,14 @@ namespace GalvoTec.GALDEVEL
       this.imageArray.Clear();
       try
       {
-        File.Delete(this.GifDirectory + "\\00.png");
+        File.Delete(this.GifDirectory + "/00.png");
       }
       catch
       {
       }
       try
       {
-        File.Delete(this.GifDirectory + "\\Theme.zt");
+        File.Delete(this.GifDirectory + "/Theme.zt");
       }
       catch
       {
@@ -500,7 +500,7 @@ namespace GalvoTec.GALDEVEL
       // Theme.zt format: byte 220, then int32 frame count, one int32 cumulative delay per frame,
       // and for each frame an int32 length followed by the encoded image. My_Video_Generate_Event
       // reads this same layout.
-      FileStream fileStream = new FileStream(this.GifDirectory + "\\Theme.zt", FileMode.OpenOrCreate);
+      FileStream fileStream = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
       BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
       binaryWriter.Write((byte) 220);
       binaryWriter.Write(this.gifDelays.Length);
@@ -610,22 +610,22 @@ namespace GalvoTec.GALDEVEL
       this.imageArray.Clear();
       try
       {
-        File.Delete(this.GifDirectory + "\\00.png");
+        File.Delete(this.GifDirectory + "/00.png");
       }
       catch
       {
       }
       try
       {
-        File.Delete(this.GifDirectory + "\\Theme.zt");
+        File.Delete(this.GifDirectory + "/Theme.zt");
       }
       catch
       {
       }
       // Moves the clip into GifDirectory as Theme.zt, so the file no longer exists at its original
       // path afterwards. File.Move throws if the source is missing.
-      File.Move(name, this.GifDirectory + "\\Theme.zt");
-      FileStream fileStream = new FileStream(this.GifDirectory + "\\Theme.zt", FileMode.OpenOrCreate);
+      File.Move(name, this.GifDirectory + "/Theme.zt");
+      FileStream fileStream = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
       BinaryReader binaryReader = new BinaryReader((Stream) fileStream);
       try
       {

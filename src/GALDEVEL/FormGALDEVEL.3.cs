@@ -8,14 +8,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using DCUltimateLib;
-using GalvoTec.CustomComm;
-using GalvoTec.DCCommon;
-using GalvoTec.DCMCU;
 using GalvoTec.DCUserControl;
-using GalvoTec.UMCCmdParse;
-using USBHIDDRIVER;
-using UsbHidDemo;
 
 namespace GalvoTec.GALDEVEL
 {
@@ -244,21 +237,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			if (this.is320x320)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/320320/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/320320/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/320320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/320320/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/320320/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -308,7 +301,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/320320/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -320,21 +313,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else if (this.is480x480)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/480480/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/480480/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/480480/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/480480/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/480480/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -384,7 +377,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/480480/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -396,21 +389,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else if (this.directionB == 0 || this.directionB == 180)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/320240/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/320240/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/320240/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "/Data/USBLCD/Web/320240/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/320240/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -460,7 +453,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/320240/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -472,21 +465,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/240320/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/240320/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/240320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "/Data/USBLCD/Web/240320/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/240320/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -536,7 +529,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/240320/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -568,43 +561,43 @@ namespace GalvoTec.GALDEVEL
 				string text3;
 				if (this.is320x320)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\", text2);
-					text3 = Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\0.gif";
+					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/320320/", text2);
+					text3 = Application.StartupPath + "/Data/USBLCD/Web/320320/0.gif";
 					if (File.Exists(text3))
 					{
 						File.Delete(text3);
 					}
-					File.Move(Application.StartupPath + "\\Data\\USBLCD\\Web\\320320\\" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320320/" + text2, text3);
 				}
 				else if (this.is480x480)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\", text2);
-					text3 = Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\0.gif";
+					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/480480/", text2);
+					text3 = Application.StartupPath + "/Data/USBLCD/Web/480480/0.gif";
 					if (File.Exists(text3))
 					{
 						File.Delete(text3);
 					}
-					File.Move(Application.StartupPath + "\\Data\\USBLCD\\Web\\480480\\" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/480480/" + text2, text3);
 				}
 				else if (this.directionB == 0 || this.directionB == 180)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\", text2);
-					text3 = Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\0.gif";
+					this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "/Data/USBLCD/Web/320240/", text2);
+					text3 = Application.StartupPath + "/Data/USBLCD/Web/320240/0.gif";
 					if (File.Exists(text3))
 					{
 						File.Delete(text3);
 					}
-					File.Move(Application.StartupPath + "\\Data\\USBLCD\\Web\\320240\\" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320240/" + text2, text3);
 				}
 				else
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\", text2);
-					text3 = Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\0.gif";
+					this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "/Data/USBLCD/Web/240320/", text2);
+					text3 = Application.StartupPath + "/Data/USBLCD/Web/240320/0.gif";
 					if (File.Exists(text3))
 					{
 						File.Delete(text3);
 					}
-					File.Move(Application.StartupPath + "\\Data\\USBLCD\\Web\\240320\\" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/240320/" + text2, text3);
 				}
 				this.labelZXCG.Text = "正在载入动画";
 				this.labelZXCG.Show();
@@ -656,7 +649,7 @@ namespace GalvoTec.GALDEVEL
 						MessageBox.Show("分辨率过大");
 						return;
 					}
-					bitmap.Save(this.GifDirectory + "\\01.png");
+					bitmap.Save(this.GifDirectory + "/01.png");
 					byte[] info = this.BitmapToByte(bitmap);
 					bitmap.Dispose();
 					bitmap = this.ByteToBitmap(info);
@@ -747,21 +740,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			if (this.is320x320)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/MB320320/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB320320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32032000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32032000/", Application.StartupPath + "/Data/USBLCD/Web/MB320320/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -769,7 +762,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -781,21 +774,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else if (this.is480x480)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/MB480480/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB480480/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb48048000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/mb48048000/", Application.StartupPath + "/Data/USBLCD/Web/MB480480/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -803,7 +796,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -815,21 +808,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else if (this.directionB == 0 || this.directionB == 180)
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/MB320240/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB320240/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32024000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32024000/", Application.StartupPath + "/Data/USBLCD/Web/MB320240/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -837,7 +830,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -849,21 +842,21 @@ namespace GalvoTec.GALDEVEL
 			}
 			else
 			{
-				if (!File.Exists(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\" + this.banbenhao))
+				if (!File.Exists(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + this.banbenhao))
 				{
 					try
 					{
-						Directory.Delete(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\", true);
+						Directory.Delete(Application.StartupPath + "/Data/USBLCD/Web/MB240320/", true);
 					}
 					catch
 					{
 					}
-					Directory.CreateDirectory(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\");
+					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB240320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb24032000/", Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\", (string)nameArray[i] + ".png");
+						this.DownLoadFile("ftp://203.0.113.10/GIF/mb24032000/", Application.StartupPath + "/Data/USBLCD/Web/MB240320/", (string)nameArray[i] + ".png");
 					}
-					FileStream fileStream = File.Create(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\" + this.banbenhao);
+					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + this.banbenhao);
 					fileStream.Close();
 					fileStream.Dispose();
 				}
@@ -871,7 +864,7 @@ namespace GalvoTec.GALDEVEL
 				{
 					try
 					{
-						Bitmap bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\" + (string)nameArray[i] + ".png");
+						Bitmap bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + (string)nameArray[i] + ".png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						imageArray.Add(this.ByteToBitmap(bytes));
@@ -904,21 +897,21 @@ namespace GalvoTec.GALDEVEL
 						Bitmap bitmap;
 						if (this.is320x320)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320320\\" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + text);
 						}
 						else if (this.is480x480)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB480480\\" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + text);
 						}
 						else if (this.directionB == 0 || this.directionB == 180)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB320240\\" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + text);
 						}
 						else
 						{
-							bitmap = new Bitmap(Application.StartupPath + "\\Data\\USBLCD\\Web\\MB240320\\" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + text);
 						}
-						bitmap.Save(this.GifDirectory + "\\01.png");
+						bitmap.Save(this.GifDirectory + "/01.png");
 						byte[] bytes = this.BitmapToByte(bitmap);
 						bitmap.Dispose();
 						bitmap = this.ByteToBitmap(bytes);

@@ -633,11 +633,11 @@ namespace GalvoTec.GALDEVEL
             FileStream fs;
 
             if (is320x320)
-                fs = new FileStream(Application.StartupPath + "\\Data\\USBLCD\\Theme320320\\Theme.dc", FileMode.OpenOrCreate);
+                fs = new FileStream(Application.StartupPath + "/Data/USBLCD/Theme320320/Theme.dc", FileMode.OpenOrCreate);
             else if (is480x480)
-                fs = new FileStream(Application.StartupPath + "\\Data\\USBLCD\\Theme480480\\Theme.dc", FileMode.OpenOrCreate);
+                fs = new FileStream(Application.StartupPath + "/Data/USBLCD/Theme480480/Theme.dc", FileMode.OpenOrCreate);
             else
-                fs = new FileStream(Application.StartupPath + "\\Data\\USBLCD\\Theme240320\\Theme.dc", FileMode.OpenOrCreate);
+                fs = new FileStream(Application.StartupPath + "/Data/USBLCD/Theme240320/Theme.dc", FileMode.OpenOrCreate);
             BinaryWriter sw = new BinaryWriter(fs);
 
             // Layout: one marker byte 0xDC, then the item count as a little-endian Int32, then

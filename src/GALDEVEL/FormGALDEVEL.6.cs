@@ -69,7 +69,7 @@ namespace GalvoTec.GALDEVEL
 			FileStream fo1;
 			BinaryReader Br1;
 			fo1 = new FileStream(
-				GifDirectory + this.ThemeML + (String)this.themeArray[myTheme] + "\\config1.dc",
+				GifDirectory + this.ThemeML + (String)this.themeArray[myTheme] + "/config1.dc",
 				FileMode.OpenOrCreate);
 			Br1 = new BinaryReader(fo1);
 
@@ -534,10 +534,10 @@ namespace GalvoTec.GALDEVEL
 			fo1.Dispose();
 
 			// 尝试加载静态图
-			if (File.Exists(GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "\\01.png"))
+			if (File.Exists(GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "/01.png"))
 			{
 				Bitmap bitmap2 = new Bitmap(
-					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "\\01.png");
+					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "/01.png");
 
 				// The bitmap is copied through a byte array and the file-backed one is disposed. A
 				// GDI+ Bitmap built from a path keeps the file locked, and this lets the theme
@@ -557,10 +557,10 @@ namespace GalvoTec.GALDEVEL
 			}
 			// A static 00.png takes precedence over Theme.zt. When it exists, animated frames are
 			// never loaded and imageArray stays empty from the clear above.
-			if (File.Exists(GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "\\00.png"))
+			if (File.Exists(GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "/00.png"))
 			{
 				Bitmap bitmap4 = new Bitmap(
-					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "\\00.png");
+					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "/00.png");
 
 				byte[] bytes = BitmapToByte(bitmap4);
 				bitmap4.Dispose();
@@ -579,7 +579,7 @@ namespace GalvoTec.GALDEVEL
 
 				// 本程序只能加载主题目录中的动态图。
 				fo1 = new FileStream(
-					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "\\Theme.zt",
+					GifDirectory + this.ThemeML + (String)this.themeArray[this.myTheme] + "/Theme.zt",
 					FileMode.OpenOrCreate);
 				Br1 = new BinaryReader(fo1);
 

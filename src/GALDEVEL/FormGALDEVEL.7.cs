@@ -13,7 +13,7 @@ namespace GalvoTec.GALDEVEL
 			// untouched.
 			if (this.ucThemeLocal1.isLunbo)
 			{
-				MessageBox.Show(this.LunBoTiShi);
+				MessageBox.Show(FormGALDEVEL.LunBoTiShi);
 				return;
 			}
 			if (this.textBoxCMM.Text.Length == 0)
@@ -107,19 +107,19 @@ namespace GalvoTec.GALDEVEL
 			// The theme name is used directly as a folder name under GifDirectory + ThemeML. Any
 			// existing folder is deleted with its contents, so a re-save starts from an empty
 			// folder.
-			bool flag8 = Directory.Exists(FormGALDEVEL.GifDirectory + FormGALDEVEL.ThemeML + (string)this.themeArray[this.myTheme]);
+			bool flag8 = Directory.Exists(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme]);
 			if (flag8)
 			{
-				Directory.Delete(FormGALDEVEL.GifDirectory + FormGALDEVEL.ThemeML + (string)this.themeArray[this.myTheme], true);
+				Directory.Delete(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme], true);
 			}
-			Directory.CreateDirectory(FormGALDEVEL.GifDirectory + FormGALDEVEL.ThemeML + (string)this.themeArray[this.myTheme]);
+			Directory.CreateDirectory(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme]);
 			// The theme folder receives a copy of what is currently in GifDirectory. This is how
 			// the theme's images are stored next to its config.
-			FormGALDEVEL.CopyDireToDire(FormGALDEVEL.GifDirectory, FormGALDEVEL.GifDirectory + FormGALDEVEL.ThemeML + (string)this.themeArray[this.myTheme]);
+			this.CopyDireToDire(this.GifDirectory, this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme]);
 			// config1.dc has no field tags or count, so the reader must consume every field in
 			// exactly this order and with these types. A new field can only be appended at the
 			// end, with the reader changed to match.
-			FileStream fileStream = new FileStream(FormGALDEVEL.GifDirectory + FormGALDEVEL.ThemeML + (string)this.themeArray[this.myTheme] + "\\config1.dc", FileMode.OpenOrCreate);
+			FileStream fileStream = new FileStream(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme] + "/config1.dc", FileMode.OpenOrCreate);
 			BinaryWriter binaryWriter = new BinaryWriter(fileStream);
 			// The stored theme starts with a single byte 220. The exported file written in
 			// buttonDaoChu_Click starts with four such bytes instead. After that leading marker,
@@ -491,7 +491,7 @@ namespace GalvoTec.GALDEVEL
 			bool isLunbo = this.ucThemeLocal1.isLunbo;
 			if (isLunbo)
 			{
-				MessageBox.Show(this.LunBoTiShi);
+				MessageBox.Show(FormGALDEVEL.LunBoTiShi);
 			}
 			else
 			{
@@ -753,10 +753,10 @@ namespace GalvoTec.GALDEVEL
 					}
 					// The 01.png block is an Int32 byte length followed by the encoded bytes. A
 					// length of 0 means the image is absent.
-					bool flag2 = File.Exists(FormGALDEVEL.GifDirectory + "\\01.png");
+					bool flag2 = File.Exists(this.GifDirectory + "/01.png");
 					if (flag2)
 					{
-						Bitmap bitmap = new Bitmap(FormGALDEVEL.GifDirectory + "\\01.png");
+						Bitmap bitmap = new Bitmap(this.GifDirectory + "/01.png");
 						byte[] value = this.BitmapToByte(bitmap);
 						binaryWriter.Write(value.Length);
 						binaryWriter.Write(value);
@@ -768,10 +768,10 @@ namespace GalvoTec.GALDEVEL
 					}
 					// The second section always begins with an Int32 count. When 00.png exists, a
 					// count of 0 is written, followed by that single image as length and bytes.
-					bool flag3 = File.Exists(FormGALDEVEL.GifDirectory + "\\00.png");
+					bool flag3 = File.Exists(this.GifDirectory + "/00.png");
 					if (flag3)
 					{
-						Bitmap bitmap2 = new Bitmap(FormGALDEVEL.GifDirectory + "\\00.png");
+						Bitmap bitmap2 = new Bitmap(this.GifDirectory + "/00.png");
 						byte[] value2 = this.BitmapToByte(bitmap2);
 						binaryWriter.Write(0);
 						binaryWriter.Write(value2.Length);
@@ -784,7 +784,7 @@ namespace GalvoTec.GALDEVEL
 						// creates an empty Theme.zt if none exists; the first ReadByte then
 						// throws, the exception is caught, and nothing is written for this
 						// section.
-						FileStream fileStream2 = new FileStream(FormGALDEVEL.GifDirectory + "\\Theme.zt", FileMode.OpenOrCreate);
+						FileStream fileStream2 = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
 						BinaryReader binaryReader = new BinaryReader(fileStream2);
 						try
 						{

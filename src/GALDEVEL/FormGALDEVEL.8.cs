@@ -537,7 +537,7 @@ namespace GalvoTec.GALDEVEL
                         Bitmap bitmap1 = ByteToBitmap(reader.ReadBytes(lenB));
                         // The overlay is also written out as 01.png. The bitmap kept for the
                         // preview is rebuilt from its own bytes, and the decoded one is disposed.
-                        bitmap1.Save(GifDirectory + "\\01.png", System.Drawing.Imaging.ImageFormat.Png);
+                        bitmap1.Save(GifDirectory + "/01.png", System.Drawing.Imaging.ImageFormat.Png);
                         byte[] p = BitmapToByte(bitmap1);
                         bitmap1.Dispose();
                         bitmap1 = ByteToBitmap(p);
@@ -556,13 +556,13 @@ namespace GalvoTec.GALDEVEL
                     {
                         // A still theme removes the animation cache so an older animation is not
                         // picked up alongside the new background.
-                        try { System.IO.File.Delete(GifDirectory + "\\Theme.zt"); }
+                        try { System.IO.File.Delete(GifDirectory + "/Theme.zt"); }
                         catch { }
                         int len = reader.ReadInt32();
                         Bitmap bitmap = ByteToBitmap(reader.ReadBytes(len));
                         // The still background is also written out as 00.png. The preview and
                         // imagePicture share the same rebuilt bitmap.
-                        bitmap.Save(GifDirectory + "\\00.png", System.Drawing.Imaging.ImageFormat.Png);
+                        bitmap.Save(GifDirectory + "/00.png", System.Drawing.Imaging.ImageFormat.Png);
                         byte[] p = BitmapToByte(bitmap);
                         bitmap.Dispose();
                         bitmap = ByteToBitmap(p);
@@ -574,15 +574,15 @@ namespace GalvoTec.GALDEVEL
                     {
                         // An animated theme removes the still background file and any older cache,
                         // so only the new frames remain on disk.
-                        try { System.IO.File.Delete(GifDirectory + "\\00.png"); }
+                        try { System.IO.File.Delete(GifDirectory + "/00.png"); }
                         catch { }
-                        try { System.IO.File.Delete(GifDirectory + "\\Theme.zt"); }
+                        try { System.IO.File.Delete(GifDirectory + "/Theme.zt"); }
                         catch { }
                         // The animation cache written here has this layout: one byte 220, an Int32
                         // frame count, that many Int32 delays, then an Int32 length and the raw
                         // bytes for each frame. The bytes are copied unchanged from the theme
                         // file.
-                        FileStream themeStream = new FileStream(GifDirectory + "\\Theme.zt", FileMode.OpenOrCreate);
+                        FileStream themeStream = new FileStream(GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
                         BinaryWriter writer = new BinaryWriter(themeStream);
 
                         int count = count1;
@@ -658,7 +658,7 @@ namespace GalvoTec.GALDEVEL
             {
                 // Opens the help PDF from the program folder with whatever application the system
                 // associates with it. Any failure is ignored.
-                System.Diagnostics.Process.Start(Application.StartupPath + "\\LCDHelp.pdf");
+                System.Diagnostics.Process.Start(Application.StartupPath + "/LCDHelp.pdf");
             }
             catch { }
         }

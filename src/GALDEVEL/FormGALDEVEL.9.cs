@@ -1,4 +1,3 @@
-using GalvoTec.DCGlobals;
 using GalvoTec.DCUserControl;
 using System;
 using System.Collections;
@@ -91,19 +90,19 @@ namespace GalvoTec.GALDEVEL
             // are read from another screen size's cache.
             if(is480x480 == true)//480*480屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\480480\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/480480/Theme.zt";
             }
             else if (is320x320 == true)//320*320屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\320320\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/320320/Theme.zt";
             }
             else if (directionB == 0 || directionB == 180)//320*240屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\320240\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/320240/Theme.zt";
             }
             else//横屏服务器，320*240，进行了旋转处理，再转回来的大小
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\240320\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/240320/Theme.zt";
             }
 
             // OpenOrCreate makes an empty file when none exists. ReadByte then throws, the catch
@@ -312,19 +311,19 @@ namespace GalvoTec.GALDEVEL
             
             if (is480x480 == true)//480*480屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\480480\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/480480/Theme.zt";
             }
             else if (is320x320 == true)//320*320屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\320320\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/320320/Theme.zt";
             }
             else if (directionB == 0 || directionB == 180)//320*240屏幕的尺寸
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\320240\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/320240/Theme.zt";
             }
             else//横屏服务器，320*240，进行了旋转处理，再转回来的大小
             {
-                dirZTVKey = Application.StartupPath + "\\Data\\USBLCD\\ThemeKey\\240320\\Theme.zt";
+                dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/240320/Theme.zt";
             }
 
             FileStream fileStream = new FileStream(dirZTVKey, FileMode.OpenOrCreate);

@@ -7,6 +7,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using GalvoTec.DCUserControl;
+using GalvoTec.ValleTra;
 
 namespace GalvoTec.GALDEVEL
 {
@@ -41,7 +42,7 @@ namespace GalvoTec.GALDEVEL
 
         #region [ Network config ]
 
-        static readonly string GifDirectory0 = @"Data\USBLCD\Theme";
+        static readonly string GifDirectory0 = @"Data/USBLCD/Theme";
         /// <summary>
         /// This is 576 * 36 = 20736.
         /// </summary>
@@ -49,26 +50,26 @@ namespace GalvoTec.GALDEVEL
         const Byte GifDownload = (Byte)1;
         const Byte GifNotDownload = (Byte)0;
 
-        const String GifDirectoryWeb240320 = @"\Data\USBLCD\Web\240320\";
+        const String GifDirectoryWeb240320 = @"/Data/USBLCD/Web/240320/";
 
-        const string GifDirectoryWeb320240 = @"\Data\USBLCD\Web\320240\";
+        const string GifDirectoryWeb320240 = @"/Data/USBLCD/Web/320240/";
 
-        const String GifDirectoryWeb320320 = @"\Data\USBLCD\Web\320320\";
+        const String GifDirectoryWeb320320 = @"/Data/USBLCD/Web/320320/";
 
-        const String GifDirectoryWeb480480 = @"\Data\USBLCD\Web\480480\";
+        const String GifDirectoryWeb480480 = @"/Data/USBLCD/Web/480480/";
 
         const String GifFtpDir240320 = "ftp://203.0.113.10/GIF/24032000/";
         const String GifFtpDir320240 = "ftp://203.0.113.10/GIF/32024000/";
         const String GifFtpDir320320 = "ftp://203.0.113.10/GIF/48048000/";
         const String GifFtpDir480480 = "ftp://203.0.113.10/GIF/48048000/";
 
-		const String GifDirectoryWebMB240320 = @"\Data\USBLCD\Web\MB240320\";
+		const String GifDirectoryWebMB240320 = @"/Data/USBLCD/Web/MB240320/";
 
-        const string GifDirectoryWebMB320240 = @"\Data\USBLCD\Web\MB320240\";
+        const string GifDirectoryWebMB320240 = @"/Data/USBLCD/Web/MB320240/";
 
-        const String GifDirectoryWebMB320320 = @"\Data\USBLCD\Web\MB320320\";
+        const String GifDirectoryWebMB320320 = @"/Data/USBLCD/Web/MB320320/";
 
-        const String GifDirectoryWebMB480480 = @"\Data\USBLCD\Web\MB480480\";
+        const String GifDirectoryWebMB480480 = @"/Data/USBLCD/Web/MB480480/";
 
         const String GifFtpMBDir240320 = "ftp://203.0.113.10/GIF/mb24032000/";
         const String GifFtpMBDir320240 = "ftp://203.0.113.10/GIF/mb32024000/";
@@ -138,10 +139,10 @@ namespace GalvoTec.GALDEVEL
         int jianPanDelayCount = 0;
         int[] jianpanDelays;
 
-        const String GifDirectoryKB240320 = @"\Data\USBLCD\ThemeKey\240320\";
-        const String GifDirectoryKB320240 = @"\Data\USBLCD\ThemeKey\320240\";
-        const String GifDirectoryKB320320 = @"\Data\USBLCD\ThemeKey\320320\";
-        const String GifDirectoryKB480480 = @"\Data\USBLCD\ThemeKey\480480\";
+        const String GifDirectoryKB240320 = @"/Data/USBLCD/ThemeKey/240320/";
+        const String GifDirectoryKB320240 = @"/Data/USBLCD/ThemeKey/320240/";
+        const String GifDirectoryKB320320 = @"/Data/USBLCD/ThemeKey/320320/";
+        const String GifDirectoryKB480480 = @"/Data/USBLCD/ThemeKey/480480/";
 
         int jianPanDelayCount0 = 0;
         Boolean quHuaIsYulan = false;
@@ -242,12 +243,12 @@ namespace GalvoTec.GALDEVEL
         const string fileName = "Theme.zt";
         const string fileName1 = "config1.dc";
 
-        const string fileTheme1 = @"Data\USBLCD\Theme240320\Theme.dc";
-        const string fileTheme2 = @"Data\USBLCD\Theme320320\Theme.dc";
-        const string fileTheme3 = @"Data\USBLCD\Theme480480\Theme.dc";
+        const string fileTheme1 = @"Data/USBLCD/Theme240320/Theme.dc";
+        const string fileTheme2 = @"Data/USBLCD/Theme320320/Theme.dc";
+        const string fileTheme3 = @"Data/USBLCD/Theme480480/Theme.dc";
         const string fileThemeLB = @"Theme1.dc";
 
-        const string fileSetting = @"Data\Setting";
+        const string fileSetting = @"Data/Setting";
         ArrayList themeArray;
         private Button buttonPower;
         private UCComboBoxA ucComboBoxA1;
@@ -283,7 +284,7 @@ namespace GalvoTec.GALDEVEL
 
         public Boolean is320x320 = false;
 
-        String ThemeML = @"240320\";
+        String ThemeML = @"240320/";
 
         private Button buttonHelp;
 
@@ -328,7 +329,7 @@ namespace GalvoTec.GALDEVEL
 
             // The theme folder is built from the startup path, so it does not depend on the
             // current working directory.
-            this.GifDirectory = Application.StartupPath + @"\Data\USBLCD\Theme";
+            this.GifDirectory = Application.StartupPath + @"/Data/USBLCD/Theme";
 
             // myCount sets how many of the eight names are used, so the array always holds eight
             // entries with the unused ones left empty.
@@ -410,13 +411,13 @@ namespace GalvoTec.GALDEVEL
                 // the 320x320 panel.
                 this.formJP.Width = this.formJP.Height = QuHuaYunLanTimerVal;
 
-                ThemeML = @"320320\";
+                ThemeML = @"320320/";
             }
 
             if (this.is480x480)
             {
 
-                ThemeML = @"480480\";
+                ThemeML = @"480480/";
             }
 
             this.ucThemeLocal1.Show();
@@ -430,11 +431,11 @@ namespace GalvoTec.GALDEVEL
                 // Each resolution keeps its own theme list file, and OpenOrCreate makes an empty
                 // one on first run.
                 if(is320x320)
-                    myStream = new FileStream(Application.StartupPath + @"\" + fileTheme2, System.IO.FileMode.OpenOrCreate);
+                    myStream = new FileStream(Application.StartupPath + @"/" + fileTheme2, System.IO.FileMode.OpenOrCreate);
                 else if (is480x480)
-                    myStream = new FileStream(Application.StartupPath + @"\" + fileTheme3, System.IO.FileMode.OpenOrCreate);
+                    myStream = new FileStream(Application.StartupPath + @"/" + fileTheme3, System.IO.FileMode.OpenOrCreate);
                 else
-                    myStream = new FileStream(Application.StartupPath + @"\" + fileTheme1, System.IO.FileMode.OpenOrCreate);
+                    myStream = new FileStream(Application.StartupPath + @"/" + fileTheme1, System.IO.FileMode.OpenOrCreate);
 
                 BinaryReader br = new BinaryReader(myStream);
                 try
@@ -502,7 +503,7 @@ namespace GalvoTec.GALDEVEL
                 }
 
                 #region [ - 读取设置文件 - ]
-                myStream = new FileStream(Application.StartupPath + @"\" + fileSetting, System.IO.FileMode.OpenOrCreate);
+                myStream = new FileStream(Application.StartupPath + @"/" + fileSetting, System.IO.FileMode.OpenOrCreate);
                 br = new BinaryReader(myStream);
                 try
                 {
@@ -544,7 +545,7 @@ namespace GalvoTec.GALDEVEL
             // OpenOrCreate does not truncate. The 6 bytes written (1 header + 4 Int32 + 1 Boolean)
             // overwrite the start of the file, and any bytes after them are left in place but
             // never read.
-            FileStream myStream = new FileStream(Application.StartupPath + @"\" + fileSetting, System.IO.FileMode.OpenOrCreate);
+            FileStream myStream = new FileStream(Application.StartupPath + @"/" + fileSetting, System.IO.FileMode.OpenOrCreate);
             BinaryWriter bw = new BinaryWriter(myStream);
 
             // The write order must stay in step with the reader in FormGALDEVELInit: header, then the

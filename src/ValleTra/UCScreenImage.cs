@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace GalvoTec.ValleTra
 {
-    public class UCScreenImage : UserControl
+    public partial class UCScreenImage : UserControl
     {
         #region 变量
         /// <summary>

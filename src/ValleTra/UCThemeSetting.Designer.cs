@@ -37,6 +37,10 @@ namespace GalvoTec.ValleTra
             this.ucBeiJingXianShi1 = new ValleTra.UCBeiJingXianShi();
             this.ucXiTongXinXi1 = new ValleTra.UCXiTongXinXi();
             this.ucDingYiWenBen1 = new ValleTra.UCDingYiWenBen();
+            this.ucTouPingXianShi1 = new ValleTra.UCTouPingXianShi();
+            this.ucShiJianXianShi1 = new ValleTra.UCShiJianXianShi();
+            this.ucMengBanXianShi1 = new ValleTra.UCMengBanXianShi();
+            this.ucJianPanLianDongA1 = new ValleTra.UCJianPanLianDongA();
             this.SuspendLayout();
             // 
             // button1
@@ -133,7 +137,7 @@ namespace GalvoTec.ValleTra
             this.ucDanweiFangxiang1.Location = new System.Drawing.Point(0, 40);
             this.ucDanweiFangxiang1.Margin = new System.Windows.Forms.Padding(0);
             this.ucDanweiFangxiang1.Name = "ucDanweiFangxiang1";
-            this.ucDanweiFangxiang1.Size = new System.Drawing.Size(556, 290);
+            this.ucDanweiFangxiang1.Size = new System.Drawing.Size(556, 80);
             this.ucDanweiFangxiang1.TabIndex = 10;
             // 
             // ucBeiJingXianShi1
@@ -144,7 +148,7 @@ namespace GalvoTec.ValleTra
             this.ucBeiJingXianShi1.Location = new System.Drawing.Point(0, 40);
             this.ucBeiJingXianShi1.Margin = new System.Windows.Forms.Padding(0);
             this.ucBeiJingXianShi1.Name = "ucBeiJingXianShi1";
-            this.ucBeiJingXianShi1.Size = new System.Drawing.Size(556, 290);
+            this.ucBeiJingXianShi1.Size = new System.Drawing.Size(556, 80);
             this.ucBeiJingXianShi1.TabIndex = 2;
             this.ucBeiJingXianShi1.Visible = false;
             // 
@@ -168,9 +172,32 @@ namespace GalvoTec.ValleTra
             this.ucDingYiWenBen1.Location = new System.Drawing.Point(0, 40);
             this.ucDingYiWenBen1.Margin = new System.Windows.Forms.Padding(0);
             this.ucDingYiWenBen1.Name = "ucDingYiWenBen1";
-            this.ucDingYiWenBen1.Size = new System.Drawing.Size(556, 290);
+            this.ucDingYiWenBen1.Size = new System.Drawing.Size(556, 80);
             this.ucDingYiWenBen1.TabIndex = 0;
             this.ucDingYiWenBen1.Visible = false;
+            // 
+            // ucTouPingXianShi1
+            // 
+            this.ucTouPingXianShi1.Location = new System.Drawing.Point(0, 120);
+            this.ucTouPingXianShi1.Name = "ucTouPingXianShi1";
+            this.ucTouPingXianShi1.Visible = false;
+            // 
+            // ucMengBanXianShi1
+            // 
+            this.ucMengBanXianShi1.Location = new System.Drawing.Point(0, 215);
+            this.ucMengBanXianShi1.Name = "ucMengBanXianShi1";
+            this.ucMengBanXianShi1.Visible = false;
+            // 
+            // ucShiJianXianShi1
+            // 
+            this.ucShiJianXianShi1.Location = new System.Drawing.Point(0, 120);
+            this.ucShiJianXianShi1.Name = "ucShiJianXianShi1";
+            this.ucShiJianXianShi1.Visible = false;
+            // 
+            // ucJianPanLianDongA1
+            // 
+            this.ucJianPanLianDongA1.Location = new System.Drawing.Point(0, 120);
+            this.ucJianPanLianDongA1.Name = "ucJianPanLianDongA1";
             // 
             // UCThemeSetting
             // 
@@ -187,6 +214,10 @@ namespace GalvoTec.ValleTra
             this.Controls.Add(this.ucBeiJingXianShi1);
             this.Controls.Add(this.ucXiTongXinXi1);
             this.Controls.Add(this.ucDingYiWenBen1);
+            this.Controls.Add(this.ucTouPingXianShi1);
+            this.Controls.Add(this.ucMengBanXianShi1);
+            this.Controls.Add(this.ucShiJianXianShi1);
+            this.Controls.Add(this.ucJianPanLianDongA1);
             this.DoubleBuffered = true;
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "UCThemeSetting";
@@ -212,6 +243,22 @@ namespace GalvoTec.ValleTra
         /// 单位方向
         /// </summary>
         public UCDanweiFangxiang ucDanweiFangxiang1;
+        /// <summary>
+        /// 透屏显示
+        /// </summary>
+        public UCTouPingXianShi ucTouPingXianShi1;
+        /// <summary>
+        /// 时间显示
+        /// </summary>
+        public UCShiJianXianShi ucShiJianXianShi1;
+        /// <summary>
+        /// 蒙版显示
+        /// </summary>
+        public UCMengBanXianShi ucMengBanXianShi1;
+        /// <summary>
+        /// 键盘联动
+        /// </summary>
+        public UCJianPanLianDongA ucJianPanLianDongA1;
 
         /// <summary>
         /// Tab页面控制

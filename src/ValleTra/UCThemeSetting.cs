@@ -29,6 +29,10 @@ namespace GalvoTec.ValleTra
             this.ucDingYiWenBen1.delegateUCWenBen = DingYiWenBen;
             this.ucXiTongXinXi1.delegateUCXinxi = XiTongXinxi;
             this.ucDanweiFangxiang1.delegateUCDanwei = DanWeiFangXiang;
+            this.ucTouPingXianShi1.delegateUCTouPing = TouPingXianShi;
+            this.ucShiJianXianShi1.delegateUCShiJian = ShiJianXianShi;
+            this.ucMengBanXianShi1.delegateUCMengBan = MengBanXianShi;
+            this.ucJianPanLianDongA1.delegateUCJianPan = JianPanLianDong1;
         }
         /// <summary>
         /// 键盘联动
@@ -343,6 +347,10 @@ namespace GalvoTec.ValleTra
             ucDingYiWenBen1.Hide();
             ucXiTongXinXi1.Hide();
             ucBeiJingXianShi1.Hide();
+            ucTouPingXianShi1.Hide();
+            ucMengBanXianShi1.Hide();
+            ucShiJianXianShi1.Hide();
+            ucJianPanLianDongA1.Hide();
 
             // Modes 1..4 pair a button with its page; mode 5 only highlights the hidden button5
             // and shows no page, and any other value leaves everything hidden.
@@ -352,10 +360,12 @@ namespace GalvoTec.ValleTra
                 case 1:
                     button1.BackgroundImage = global::GalvoTec.Properties.Resources.P主题分类选择0;
                     ucDanweiFangxiang1.Show();
+                    ucJianPanLianDongA1.Show();
                     break;
                 case 2:
                     button2.BackgroundImage = global::GalvoTec.Properties.Resources.P主题分类选择0;
                     ucDingYiWenBen1.Show();
+                    ucShiJianXianShi1.Show();
                     break;
                 case 3:
                     button3.BackgroundImage = global::GalvoTec.Properties.Resources.P主题分类选择0;
@@ -364,6 +374,8 @@ namespace GalvoTec.ValleTra
                 case 4:
                     button4.BackgroundImage = global::GalvoTec.Properties.Resources.P主题分类选择0;
                     ucBeiJingXianShi1.Show();
+                    ucTouPingXianShi1.Show();
+                    ucMengBanXianShi1.Show();
                     break;
                 case 5:
                     button5.BackgroundImage = global::GalvoTec.Properties.Resources.P主题分类选择0;
