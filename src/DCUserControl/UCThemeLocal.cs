@@ -56,7 +56,7 @@ namespace GalvoTec.DCUserControl
                 labels[i] = new Label();
                 labels[i].Location = new Point(20 + (i % 5) * 104, 142 + (i / 5) * 128);
                 labels[i].Size = new Size(76, 18);
-                labels[i].ForeColor = Color.White;
+                labels[i].ForeColor = Color.Black;
                 labels[i].BackColor = Color.Transparent;
                 checkBoxes[i] = new CheckBox();
                 checkBoxes[i].Location = new Point(98 + (i % 5) * 104, 142 + (i / 5) * 128);
@@ -76,7 +76,7 @@ namespace GalvoTec.DCUserControl
             labelPage = new Label();
             labelPage.Location = new Point(90, 305);
             labelPage.Size = new Size(64, 18);
-            labelPage.ForeColor = Color.White;
+            labelPage.ForeColor = Color.Black;
             labelPage.BackColor = Color.Transparent;
             labelPage.TextAlign = ContentAlignment.MiddleCenter;
             this.Controls.Add(labelPage);

@@ -69,7 +69,7 @@ namespace GalvoTec.DCUserControl
                 pictureBox.Click += (s, e) => pick(name);
                 Label label = new Label();
                 label.Text = name;
-                label.ForeColor = Color.White;
+                label.ForeColor = Color.Black;
                 label.Size = new Size(120, 18);
                 Panel cell = new Panel();
                 cell.Size = new Size(124, 142);

@@ -22,8 +22,8 @@ namespace GalvoTec.GALDEVEL
     private void GifTo565(Image gif)
     {
       Bitmap bitmap = (Bitmap) gif;
-      // Property 20736 holds one 4-byte delay per frame, in hundredths of a second. This line
-      // throws if the image has no such property.
+      // Property 20736 holds the frame delays, in hundredths of a second (see GifFrameDelay).
+      // This line throws if the image has no such property.
       PropertyItem propertyItem = bitmap.GetPropertyItem(20736);
       byte[] bytes = propertyItem.Value;
       FrameDimension frameDimension = new FrameDimension(bitmap.FrameDimensionsList[0]);
@@ -42,7 +42,7 @@ namespace GalvoTec.GALDEVEL
         for (int index = 0; index < frameCount; ++index)
         {
           // A zero delay becomes 10, which is 100 ms once scaled in the header.
-          numArray[index] = BitConverter.ToInt32(bytes, index * 4);
+          numArray[index] = GifFrameDelay(bitmap, index);
           if (numArray[index] == 0)
             numArray[index] = 10;
         }
@@ -363,7 +363,7 @@ namespace GalvoTec.GALDEVEL
       for (int index = 0; index < count; ++index)
       {
         // Delays are converted to milliseconds (hundredths × 10). A zero delay becomes 100 ms.
-        numArray[index] = BitConverter.ToInt32(bytes, index * 4) * 10;
+        numArray[index] = GifFrameDelay(bitmap1, index) * 10;
         if (numArray[index] == 0)
           numArray[index] = 100;
       }

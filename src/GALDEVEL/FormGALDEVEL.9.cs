@@ -165,9 +165,7 @@ namespace GalvoTec.GALDEVEL
             for (j = 0; j < frameCount; j++)
             {
                 // Each delay entry is a 4-byte integer scaled by 10, so an entry of 5 becomes 50.
-                // This reads past the end of the property value if it holds fewer entries than
-                // frameCount.
-                delays[j] = BitConverter.ToInt32(dates, j * 4) * 10;
+                delays[j] = GifFrameDelay(gifImage, j) * 10;
                 // A zero delay would stall the animation on that frame, so it is replaced by 100.
                 if (delays[j] == 0)
                     delays[j] = 100;

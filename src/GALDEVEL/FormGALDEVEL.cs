@@ -29,6 +29,8 @@ namespace GalvoTec.GALDEVEL
 
             //DESKTOPVERTRES:常数,指示系统显示器的高度(以像素为单位)。
             int LogicalScreenHeight = GetDeviceCaps(desktop, 117);
+            g.ReleaseHdc(desktop);
+            g.Dispose();
 
             // This is the ratio of the physical desktop height to the height Windows reports for
             // the primary screen. For example, a 1080-pixel panel reported as 720 gives 1080 / 720
@@ -812,8 +814,48 @@ namespace GalvoTec.GALDEVEL
             isToTimer = true;
         }
 
+        /// <summary>
+        /// GifTo565's twin for devices that take JPEG frames (mode 2): the same opening packet,
+        /// each frame turned the same way and sent as a JPEG at myDeviceJpgYSL in the same slot,
+        /// then the header with the frame delays.
+        /// </summary>
         private void GifToJPG(Image gif)
         {
+            Bitmap bitmap = (Bitmap)gif;
+            FrameDimension frameDimension = new FrameDimension(bitmap.FrameDimensionsList[0]);
+            int frameCount = bitmap.GetFrameCount(FrameDimension.Time);
+            if (frameCount >= 250)
+            {
+                MessageBox.Show("图像格式有误，请重新选择!");
+                bitmap.Dispose();
+                return;
+            }
+            int[] delays = new int[frameCount];
+            for (int i = 0; i < frameCount; i++)
+            {
+                delays[i] = GifFrameDelay(bitmap, i);
+                if (delays[i] == 0)
+                    delays[i] = 10;
+            }
+            this.delegateForm?.Invoke(0, 0, new byte[] { 0, 1, 0, 30 }, 4);
+            for (int i = 0; i < frameCount; i++)
+            {
+                bitmap.SelectActiveFrame(frameDimension, i);
+                using (Image img = this.ucScreenImageBK1.ucScreenImage1.RotateImg(bitmap, DeviceAngle()))
+                {
+                    byte[] jpg = ImageToJpg(img);
+                    this.delegateForm?.Invoke(0, (this.is320x320 ? 2 * i : i) + 1, jpg, jpg.Length);
+                }
+            }
+            bitmap.Dispose();
+            byte[] header = new byte[153600];
+            header[0] = 1;
+            header[1] = (byte)frameCount;
+            header[2] = 1;
+            header[3] = 1;
+            for (int i = 0; i < frameCount; i++)
+                header[i + 4] = (byte)(delays[i] > 25 ? 250 : delays[i] * 10);
+            this.delegateForm?.Invoke(0, 0, header, header.Length);
         }
     }
 }

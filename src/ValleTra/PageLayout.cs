@@ -34,7 +34,7 @@ namespace GalvoTec.ValleTra
         {
             Label label = new Label();
             label.BackColor = Color.Transparent;
-            label.ForeColor = Color.White;
+            label.ForeColor = Color.Black;
             label.Location = new Point(x, y + 4);
             label.Size = new Size(w, 18);
             label.Text = text;

@@ -502,6 +502,11 @@ namespace GalvoTec.ValleTra
         //生成预览图像
         public void GenerateImage(int angle)
         {
+            if (!is16x16 && !is32x16 && !is84x05)
+            {
+                GenerateImageLCD();
+                return;
+            }
             if (is16x16)
             {
                 Bitmap bmp = new Bitmap(320, 320);
@@ -1297,6 +1302,30 @@ namespace GalvoTec.ValleTra
                         this.Yval4 = cha_y;
                         break;
                     }
+                case 5:
+                    {
+                        cha_x = cha_x + this.Xval5;
+                        cha_y = cha_y + this.Yval5;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.Wval5 > this.Width * bili) cha_x = (int)(this.Width * bili - this.Wval5);
+                        if (cha_y + this.Hval5 > this.Height * bili) cha_y = (int)(this.Height * bili - this.Hval5);
+                        this.Xval5 = cha_x;
+                        this.Yval5 = cha_y;
+                        break;
+                    }
+                case 6:
+                    {
+                        cha_x = cha_x + this.Xval6;
+                        cha_y = cha_y + this.Yval6;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.Wval6 > this.Width * bili) cha_x = (int)(this.Width * bili - this.Wval6);
+                        if (cha_y + this.Hval6 > this.Height * bili) cha_y = (int)(this.Height * bili - this.Hval6);
+                        this.Xval6 = cha_x;
+                        this.Yval6 = cha_y;
+                        break;
+                    }
                 case 7:
                     {
                         cha_x = cha_x + this.Xval7;
@@ -1343,6 +1372,79 @@ namespace GalvoTec.ValleTra
                         if (cha_y + this.Hval10 > this.Height * bili) cha_y = (int)(this.Height * bili - this.Hval10);
                         this.Xval10 = cha_x;
                         this.Yval10 = cha_y;
+                        break;
+                    }
+                case 11:
+                    {
+                        cha_x = cha_x + this.Xval11;
+                        cha_y = cha_y + this.Yval11;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.Wval11 > this.Width * bili) cha_x = (int)(this.Width * bili - this.Wval11);
+                        if (cha_y + this.Hval11 > this.Height * bili) cha_y = (int)(this.Height * bili - this.Hval11);
+                        this.Xval11 = cha_x;
+                        this.Yval11 = cha_y;
+                        break;
+                    }
+                case 12:
+                    {
+                        cha_x = cha_x + this.Xval12;
+                        cha_y = cha_y + this.Yval12;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.Wval12 > this.Width * bili) cha_x = (int)(this.Width * bili - this.Wval12);
+                        if (cha_y + this.Hval12 > this.Height * bili) cha_y = (int)(this.Height * bili - this.Hval12);
+                        this.Xval12 = cha_x;
+                        this.Yval12 = cha_y;
+                        break;
+                    }
+                case 13:
+                    {
+                        cha_x = cha_x + this.XvalNYR;
+                        cha_y = cha_y + this.YvalNYR;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.WvalNYR > this.Width * bili) cha_x = (int)(this.Width * bili - this.WvalNYR);
+                        if (cha_y + this.HvalNYR > this.Height * bili) cha_y = (int)(this.Height * bili - this.HvalNYR);
+                        this.XvalNYR = cha_x;
+                        this.YvalNYR = cha_y;
+                        break;
+                    }
+                case 14:
+                    {
+                        cha_x = cha_x + this.XvalSFM;
+                        cha_y = cha_y + this.YvalSFM;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.WvalSFM > this.Width * bili) cha_x = (int)(this.Width * bili - this.WvalSFM);
+                        if (cha_y + this.HvalSFM > this.Height * bili) cha_y = (int)(this.Height * bili - this.HvalSFM);
+                        this.XvalSFM = cha_x;
+                        this.YvalSFM = cha_y;
+                        break;
+                    }
+                case 15:
+                    {
+                        cha_x = cha_x + this.XvalXQ;
+                        cha_y = cha_y + this.YvalXQ;
+                        if (cha_x < 0) cha_x = 0;
+                        if (cha_y < 0) cha_y = 0;
+                        if (cha_x + this.WvalXQ > this.Width * bili) cha_x = (int)(this.Width * bili - this.WvalXQ);
+                        if (cha_y + this.HvalXQ > this.Height * bili) cha_y = (int)(this.Height * bili - this.HvalXQ);
+                        this.XvalXQ = cha_x;
+                        this.YvalXQ = cha_y;
+                        break;
+                    }
+                case 16:
+                    {
+                        // The mask's position is its centre, so it is clamped by half its size.
+                        cha_x = cha_x + this.XvalMB;
+                        cha_y = cha_y + this.YvalMB;
+                        if (cha_x < this.WvalMB / 2) cha_x = this.WvalMB / 2;
+                        if (cha_y < this.HvalMB / 2) cha_y = this.HvalMB / 2;
+                        if (cha_x + this.WvalMB / 2 > this.Width * bili) cha_x = (int)(this.Width * bili - this.WvalMB / 2);
+                        if (cha_y + this.HvalMB / 2 > this.Height * bili) cha_y = (int)(this.Height * bili - this.HvalMB / 2);
+                        this.XvalMB = cha_x;
+                        this.YvalMB = cha_y;
                         break;
                     }
 
@@ -1403,7 +1505,39 @@ namespace GalvoTec.ValleTra
                 else if (this.isDrawText5 && xPos > this.Xval10 && xPos < (this.Xval10 + this.Wval10) && yPos > this.Yval10 && yPos < (this.Yval10 + this.Hval10))
                 {
                     isMouseDown10 = true;
-                }   
+                }
+                else if (this.isDrawText3 && xPos > this.Xval5 && xPos < (this.Xval5 + this.Wval5) && yPos > this.Yval5 && yPos < (this.Yval5 + this.Hval5))
+                {
+                    isMouseDown5 = true;
+                }
+                else if (this.isDrawText3 && xPos > this.Xval6 && xPos < (this.Xval6 + this.Wval6) && yPos > this.Yval6 && yPos < (this.Yval6 + this.Hval6))
+                {
+                    isMouseDown6 = true;
+                }
+                else if (this.isDrawText6 && xPos > this.Xval11 && xPos < (this.Xval11 + this.Wval11) && yPos > this.Yval11 && yPos < (this.Yval11 + this.Hval11))
+                {
+                    isMouseDown11 = true;
+                }
+                else if (this.isDrawText6 && xPos > this.Xval12 && xPos < (this.Xval12 + this.Wval12) && yPos > this.Yval12 && yPos < (this.Yval12 + this.Hval12))
+                {
+                    isMouseDown12 = true;
+                }
+                else if (this.isDrawTextRq && xPos > this.XvalNYR && xPos < (this.XvalNYR + this.WvalNYR) && yPos > this.YvalNYR && yPos < (this.YvalNYR + this.HvalNYR))
+                {
+                    isMouseDownNYR = true;
+                }
+                else if (this.isDrawTextSj && xPos > this.XvalSFM && xPos < (this.XvalSFM + this.WvalSFM) && yPos > this.YvalSFM && yPos < (this.YvalSFM + this.HvalSFM))
+                {
+                    isMouseDownSFM = true;
+                }
+                else if (this.isDrawTextXq && xPos > this.XvalXQ && xPos < (this.XvalXQ + this.WvalXQ) && yPos > this.YvalXQ && yPos < (this.YvalXQ + this.HvalXQ))
+                {
+                    isMouseDownXQ = true;
+                }
+                else if (this.isDrawMengBan && this.bitmapMB != null && xPos > this.XvalMB - this.WvalMB / 2 && xPos < (this.XvalMB + this.WvalMB / 2) && yPos > this.YvalMB - this.HvalMB / 2 && yPos < (this.YvalMB + this.HvalMB / 2))
+                {
+                    isMouseDownMB = true;
+                }
             }
         }
 
@@ -1468,14 +1602,31 @@ namespace GalvoTec.ValleTra
                 {
                     SetTextPos(12, e.X, e.Y, 1);
                 }
+                else if (this.isMouseDownNYR)
+                {
+                    SetTextPos(13, e.X, e.Y, 1);
+                }
+                else if (this.isMouseDownSFM)
+                {
+                    SetTextPos(14, e.X, e.Y, 1);
+                }
+                else if (this.isMouseDownXQ)
+                {
+                    SetTextPos(15, e.X, e.Y, 1);
+                }
+                else if (this.isMouseDownMB)
+                {
+                    SetTextPos(16, e.X, e.Y, 1);
+                }
             }
         }
 
         /// <summary>
         /// Snaps the dragged field's corner down to the dot grid using integer division. Example:
         /// 47 becomes 40 at pitch 20 and 45 at pitch 15. The offsets are at least 0 after
-        /// SetTextPos, so this always rounds toward the top-left dot. Every flag is then cleared,
-        /// so the next MouseMove without a press moves nothing.
+        /// SetTextPos, so this always rounds toward the top-left dot. The LCD picture (no LED flag
+        /// set) has pixels, not dots, and does not snap. Every flag is then cleared, so the next
+        /// MouseMove without a press moves nothing.
         /// </summary>
         private void UCScreenImage_MouseUp(object sender, MouseEventArgs e)
         {
@@ -1527,7 +1678,7 @@ namespace GalvoTec.ValleTra
                     this.Yval10 = (this.Yval10 / OneToScreen8405) * OneToScreen8405;
                 }
             }
-            else
+            else if (this.is16x16 || this.is32x16)
             {
                 if (this.isMouseDown)
                 {
@@ -1589,6 +1740,10 @@ namespace GalvoTec.ValleTra
             this.isMouseDown10 = false;
             this.isMouseDown11 = false;
             this.isMouseDown12 = false;
+            this.isMouseDownNYR = false;
+            this.isMouseDownSFM = false;
+            this.isMouseDownXQ = false;
+            this.isMouseDownMB = false;
         }
         #endregion
 
