@@ -539,6 +539,7 @@ namespace GalvoTec.GALDEVEL
 
             this.button_Click_Event(false);
 
+            this.UcThemeLocalLunBo();
             this.ucThemeLocal1.Reset_Button();
         }
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GalvoTec.GALDEVEL;
@@ -25,6 +27,8 @@ namespace GalvoTec.Tests
             string data = Path.Combine(Root, "Data");
             if (Directory.Exists(data)) Directory.Delete(data, true);
             CopyDir(Path.Combine(Root, "DataDefault"), data);
+            messages.Clear();
+            answers.Clear();
             lcdDir = Path.Combine(Root, "LCD");
             if (Directory.Exists(lcdDir)) Directory.Delete(lcdDir, true);
         }
@@ -32,6 +36,8 @@ namespace GalvoTec.Tests
         [TearDown]
         public void CloseForm()
         {
+            if (dialogTimer != null) dialogTimer.Dispose();
+            dialogTimer = null;
             if (form1 != null) form1.Dispose();
             form1 = null;
             editor = null;
@@ -44,6 +50,54 @@ namespace GalvoTec.Tests
             all[args.Length] = "out=" + lcdDir;
             form1 = new Form1(all);
             editor = form1.formGALDEVEL;
+        }
+
+        private Timer dialogTimer;
+        private Queue<string> answers = new Queue<string>();
+        protected List<string> messages = new List<string>();
+
+        /// <summary>
+        /// Answers the modal dialogs the next actions open, in order: a file dialog gets the path
+        /// typed and accepted, a message box the button named (its text is kept in messages),
+        /// a font or colour dialog "OK".
+        /// </summary>
+        protected void Answer(params string[] replies)
+        {
+            foreach (string reply in replies) answers.Enqueue(reply);
+            if (dialogTimer != null) return;
+            dialogTimer = new Timer();
+            dialogTimer.Interval = 50;
+            dialogTimer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+                if (dialog == null || answers.Count == 0) return;
+                List<Control> all = new List<Control>();
+                Collect(dialog, all);
+                Button accept = all.OfType<Button>().FirstOrDefault(b => b.Text == "Open" || b.Text == "Save" || b.Text == "_Open" || b.Text == "_Save");
+                ComboBox name = all.OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                string reply = answers.Dequeue();
+                if (accept != null && name != null)
+                {
+                    name.Text = reply;
+                    accept.PerformClick();
+                    return;
+                }
+                FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
+                Button button = all.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == reply);
+                if (button != null) button.PerformClick();
+                else dialog.DialogResult = DialogResult.OK;
+            };
+            dialogTimer.Start();
+        }
+
+        private static void Collect(Control control, List<Control> all)
+        {
+            foreach (Control child in control.Controls)
+            {
+                all.Add(child);
+                Collect(child, all);
+            }
         }
 
         protected static void CopyDir(string from, string to)
