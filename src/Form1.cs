@@ -79,6 +79,7 @@ namespace GalvoTec
             keyTimer.Interval = 300;
             keyTimer.Tick += keyTimer_Tick;
             keyTimer.Start();
+            this.Disposed += (s, e) => keyTimer.Dispose();
         }
 
         private Button NewButton(string text, int y)

@@ -40,6 +40,7 @@ namespace GalvoTec.Tests
             dialogTimer = null;
             if (form1 != null) form1.Dispose();
             form1 = null;
+            Application.DoEvents();
             editor = null;
         }
 
@@ -98,6 +99,19 @@ namespace GalvoTec.Tests
                 all.Add(child);
                 Collect(child, all);
             }
+        }
+
+        /// <summary>Clicks the owner's button whose text starts with text, as a user would.</summary>
+        protected void Click(Control owner, string text)
+        {
+            Call(owner.Controls.OfType<Button>().First(b => b.Text.StartsWith(text, StringComparison.Ordinal)), "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>Types text into a box and leaves it.</summary>
+        protected void Type(TextBox box, string text)
+        {
+            box.Text = text;
+            Call(box, "OnLeave", EventArgs.Empty);
         }
 
         protected static void CopyDir(string from, string to)

@@ -16,11 +16,6 @@ namespace GalvoTec.Tests
         ArrayList Themes { get { return Field<ArrayList>(editor, "themeArray"); } }
         string ThemeDir(string name) { return Path.Combine(Root, "Data/USBLCD/Theme240320", name); }
 
-        void Click(Control owner, string text)
-        {
-            Call(owner.Controls.OfType<Button>().First(b => b.Text.StartsWith(text)), "OnClick", System.EventArgs.Empty);
-        }
-
         void ClickTheme(string name)
         {
             Label label = Local.Controls.OfType<Label>().First(l => l.Text == name);

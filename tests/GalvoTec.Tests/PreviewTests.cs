@@ -109,7 +109,7 @@ namespace GalvoTec.Tests
         public void GifDelaysAreReadForEveryFrameAndFramesAdvanceByThem()
         {
             Start("fbl=0");
-            Call(editor, "My_Gif_Generate_Event", Path.Combine(Root, "data", "three.gif"));
+            Call(editor, "My_Gif_Generate_Event", Path.Combine(Root, "testdata", "three.gif"));
             SetField(editor, "isGifMode", true);
             SetField(editor, "gifCount", 0);
             CollectionAssert.AreEqual(new[] { 100, 300, 600 }, Field<int[]>(editor, "gifDelays"));
