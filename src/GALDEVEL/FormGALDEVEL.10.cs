@@ -91,6 +91,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonBCZT.Location = new Point(681, 498);
             this.buttonBCZT.Margin = new Padding(0);
             this.buttonBCZT.Name = "buttonBCZT";
+            this.buttonBCZT.Text = "Save";
             this.buttonBCZT.Size = new Size(32, 18);
             this.buttonBCZT.TabIndex = 670;
             this.buttonBCZT.UseVisualStyleBackColor = false;
@@ -108,6 +109,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonDaoChu.Location = new Point(681, 638);
             this.buttonDaoChu.Margin = new Padding(0);
             this.buttonDaoChu.Name = "buttonDaoChu";
+            this.buttonDaoChu.Text = "Exp";
             this.buttonDaoChu.Size = new Size(32, 18);
             this.buttonDaoChu.TabIndex = 671;
             this.buttonDaoChu.UseVisualStyleBackColor = false;
@@ -125,6 +127,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonDaoRu.Location = new Point(681, 598);
             this.buttonDaoRu.Margin = new Padding(0);
             this.buttonDaoRu.Name = "buttonDaoRu";
+            this.buttonDaoRu.Text = "Imp";
             this.buttonDaoRu.Size = new Size(32, 18);
             this.buttonDaoRu.TabIndex = 672;
             this.buttonDaoRu.UseVisualStyleBackColor = false;
@@ -143,6 +146,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonBDZT.Location = new Point(24, 301);
             this.buttonBDZT.Margin = new Padding(0);
             this.buttonBDZT.Name = "buttonBDZT";
+            this.buttonBDZT.Text = "Local";
             this.buttonBDZT.Size = new Size(62, 118);
             this.buttonBDZT.TabIndex = 673;
             this.buttonBDZT.UseVisualStyleBackColor = false;
@@ -162,6 +166,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonYDZT.Location = new Point(1075, 23);
             this.buttonYDZT.Margin = new Padding(0);
             this.buttonYDZT.Name = "buttonYDZT";
+            this.buttonYDZT.Text = "Cloud themes";
             this.buttonYDZT.Size = new Size(120, 24);
             this.buttonYDZT.TabIndex = 674;
             this.buttonYDZT.UseVisualStyleBackColor = false;
@@ -181,6 +186,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonZTSZ.Location = new Point(24, 122);
             this.buttonZTSZ.Margin = new Padding(0);
             this.buttonZTSZ.Name = "buttonZTSZ";
+            this.buttonZTSZ.Text = "Settings";
             this.buttonZTSZ.Size = new Size(62, 118);
             this.buttonZTSZ.TabIndex = 675;
             this.buttonZTSZ.UseVisualStyleBackColor = false;
@@ -250,6 +256,7 @@ namespace GalvoTec.GALDEVEL
             this.buttonYDMB.Location = new Point(1196, 23);
             this.buttonYDMB.Margin = new Padding(0);
             this.buttonYDMB.Name = "buttonYDMB";
+            this.buttonYDMB.Text = "Cloud masks";
             this.buttonYDMB.Size = new Size(120, 24);
             this.buttonYDMB.TabIndex = 690;
             this.buttonYDMB.UseVisualStyleBackColor = false;
@@ -392,7 +399,7 @@ namespace GalvoTec.GALDEVEL
             this.ucThemeWeb1.BackColor = Color.Transparent;
             this.ucThemeWeb1.BackgroundImage = global::GalvoTec.Properties.Resources.p0云端主题;
             this.ucThemeWeb1.BackgroundImageLayout = ImageLayout.Zoom;
-            this.ucThemeWeb1.Location = new Point(0, 1000);
+            this.ucThemeWeb1.Location = new Point(96, 140);
             this.ucThemeWeb1.Margin = new Padding(0);
             this.ucThemeWeb1.Name = "ucThemeWeb1";
             this.ucThemeWeb1.Size = new Size(718, 650);
@@ -414,7 +421,7 @@ namespace GalvoTec.GALDEVEL
             // 
             this.ucThemeMask1.BackColor = Color.Transparent;
             this.ucThemeMask1.BackgroundImage = global::GalvoTec.Properties.Resources.P0云端蒙板;
-            this.ucThemeMask1.Location = new Point(0, 1000);
+            this.ucThemeMask1.Location = new Point(96, 140);
             this.ucThemeMask1.Margin = new Padding(0);
             this.ucThemeMask1.Name = "ucThemeMask1";
             this.ucThemeMask1.Size = new Size(718, 650);

@@ -132,19 +132,19 @@ namespace GalvoTec.GALDEVEL
 				FtpWebRequest ftpWebRequest;
 				if (this.is320x320)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/48048000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpDir320320));
 				}
 				else if (this.is480x480)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/48048000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpDir480480));
 				}
 				else if (this.directionB == 0 || this.directionB == 180)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/32024000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpDir320240));
 				}
 				else
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/24032000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpDir240320));
 				}
 				ftpWebRequest.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 				ftpWebRequest.Method = "NLST";
@@ -249,7 +249,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/320320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/320320/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpDir320320, Application.StartupPath + "/Data/USBLCD/Web/320320/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/320320/" + this.banbenhao);
 					fileStream.Close();
@@ -325,7 +325,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/480480/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/480480/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpDir480480, Application.StartupPath + "/Data/USBLCD/Web/480480/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/480480/" + this.banbenhao);
 					fileStream.Close();
@@ -401,7 +401,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/320240/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "/Data/USBLCD/Web/320240/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpDir320240, Application.StartupPath + "/Data/USBLCD/Web/320240/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/320240/" + this.banbenhao);
 					fileStream.Close();
@@ -477,7 +477,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/240320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "/Data/USBLCD/Web/240320/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpDir240320, Application.StartupPath + "/Data/USBLCD/Web/240320/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/240320/" + this.banbenhao);
 					fileStream.Close();
@@ -561,7 +561,7 @@ namespace GalvoTec.GALDEVEL
 				string text3;
 				if (this.is320x320)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/320320/", text2);
+					this.DownLoadFile(this.GifFtpDir320320, Application.StartupPath + "/Data/USBLCD/Web/320320/", text2);
 					text3 = Application.StartupPath + "/Data/USBLCD/Web/320320/0.gif";
 					if (File.Exists(text3))
 					{
@@ -571,7 +571,7 @@ namespace GalvoTec.GALDEVEL
 				}
 				else if (this.is480x480)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/48048000/", Application.StartupPath + "/Data/USBLCD/Web/480480/", text2);
+					this.DownLoadFile(this.GifFtpDir480480, Application.StartupPath + "/Data/USBLCD/Web/480480/", text2);
 					text3 = Application.StartupPath + "/Data/USBLCD/Web/480480/0.gif";
 					if (File.Exists(text3))
 					{
@@ -581,7 +581,7 @@ namespace GalvoTec.GALDEVEL
 				}
 				else if (this.directionB == 0 || this.directionB == 180)
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/32024000/", Application.StartupPath + "/Data/USBLCD/Web/320240/", text2);
+					this.DownLoadFile(this.GifFtpDir320240, Application.StartupPath + "/Data/USBLCD/Web/320240/", text2);
 					text3 = Application.StartupPath + "/Data/USBLCD/Web/320240/0.gif";
 					if (File.Exists(text3))
 					{
@@ -591,7 +591,7 @@ namespace GalvoTec.GALDEVEL
 				}
 				else
 				{
-					this.DownLoadFile("ftp://203.0.113.10/GIF/24032000/", Application.StartupPath + "/Data/USBLCD/Web/240320/", text2);
+					this.DownLoadFile(this.GifFtpDir240320, Application.StartupPath + "/Data/USBLCD/Web/240320/", text2);
 					text3 = Application.StartupPath + "/Data/USBLCD/Web/240320/0.gif";
 					if (File.Exists(text3))
 					{
@@ -677,19 +677,19 @@ namespace GalvoTec.GALDEVEL
 				FtpWebRequest ftpWebRequest;
 				if (this.is320x320)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/mb32032000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpMBDir320320));
 				}
 				else if (this.is480x480)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/mb48048000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpMBDir480480));
 				}
 				else if (this.directionB == 0 || this.directionB == 180)
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/mb32024000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpMBDir320240));
 				}
 				else
 				{
-					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri("ftp://203.0.113.10/GIF/mb24032000/"));
+					ftpWebRequest = (FtpWebRequest)WebRequest.Create(new Uri(this.GifFtpMBDir240320));
 				}
 				ftpWebRequest.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 				ftpWebRequest.Method = "NLST";
@@ -752,7 +752,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB320320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32032000/", Application.StartupPath + "/Data/USBLCD/Web/MB320320/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpMBDir320320, Application.StartupPath + "/Data/USBLCD/Web/MB320320/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + this.banbenhao);
 					fileStream.Close();
@@ -786,7 +786,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB480480/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb48048000/", Application.StartupPath + "/Data/USBLCD/Web/MB480480/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpMBDir480480, Application.StartupPath + "/Data/USBLCD/Web/MB480480/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + this.banbenhao);
 					fileStream.Close();
@@ -820,7 +820,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB320240/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb32024000/", Application.StartupPath + "/Data/USBLCD/Web/MB320240/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpMBDir320240, Application.StartupPath + "/Data/USBLCD/Web/MB320240/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + this.banbenhao);
 					fileStream.Close();
@@ -854,7 +854,7 @@ namespace GalvoTec.GALDEVEL
 					Directory.CreateDirectory(Application.StartupPath + "/Data/USBLCD/Web/MB240320/");
 					for (int i = 0; i < nameArray.Count; i++)
 					{
-						this.DownLoadFile("ftp://203.0.113.10/GIF/mb24032000/", Application.StartupPath + "/Data/USBLCD/Web/MB240320/", (string)nameArray[i] + ".png");
+						this.DownLoadFile(this.GifFtpMBDir240320, Application.StartupPath + "/Data/USBLCD/Web/MB240320/", (string)nameArray[i] + ".png");
 					}
 					FileStream fileStream = File.Create(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + this.banbenhao);
 					fileStream.Close();

@@ -44,6 +44,15 @@ namespace GalvoTec.GALDEVEL
 
         #region [ Network config ]
 
+        /// <summary>
+        /// The cloud server's root, the FtpServer setting of the program's config, read as the
+        /// editor is made.
+        /// </summary>
+        static String FtpServer
+        {
+            get { return System.Configuration.ConfigurationManager.OpenExeConfiguration(typeof(FormGALDEVEL).Assembly.Location).AppSettings.Settings["FtpServer"].Value; }
+        }
+
         static readonly string GifDirectory0 = @"Data/USBLCD/Theme";
         /// <summary>
         /// This is 576 * 36 = 20736.
@@ -60,10 +69,10 @@ namespace GalvoTec.GALDEVEL
 
         const String GifDirectoryWeb480480 = @"/Data/USBLCD/Web/480480/";
 
-        const String GifFtpDir240320 = "ftp://203.0.113.10/GIF/24032000/";
-        const String GifFtpDir320240 = "ftp://203.0.113.10/GIF/32024000/";
-        const String GifFtpDir320320 = "ftp://203.0.113.10/GIF/48048000/";
-        const String GifFtpDir480480 = "ftp://203.0.113.10/GIF/48048000/";
+        readonly String GifFtpDir240320 = FtpServer + "GIF/24032000/";
+        readonly String GifFtpDir320240 = FtpServer + "GIF/32024000/";
+        readonly String GifFtpDir320320 = FtpServer + "GIF/48048000/";
+        readonly String GifFtpDir480480 = FtpServer + "GIF/48048000/";
 
 		const String GifDirectoryWebMB240320 = @"/Data/USBLCD/Web/MB240320/";
 
@@ -73,10 +82,10 @@ namespace GalvoTec.GALDEVEL
 
         const String GifDirectoryWebMB480480 = @"/Data/USBLCD/Web/MB480480/";
 
-        const String GifFtpMBDir240320 = "ftp://203.0.113.10/GIF/mb24032000/";
-        const String GifFtpMBDir320240 = "ftp://203.0.113.10/GIF/mb32024000/";
-        const String GifFtpMBDir320320 = "ftp://203.0.113.10/GIF/mb32032000/";
-        const String GifFtpMBDir480480 = "ftp://203.0.113.10/GIF/mb48048000/";
+        readonly String GifFtpMBDir240320 = FtpServer + "GIF/mb24032000/";
+        readonly String GifFtpMBDir320240 = FtpServer + "GIF/mb32024000/";
+        readonly String GifFtpMBDir320320 = FtpServer + "GIF/mb32032000/";
+        readonly String GifFtpMBDir480480 = FtpServer + "GIF/mb48048000/";
 
 		#endregion
 
@@ -325,6 +334,8 @@ namespace GalvoTec.GALDEVEL
             formJP.ucdelegateForm = new FormScreenshot.delegateFormScreenshot(UpDateFormScreenshot);
 
             this.ucThemeLocal1.delegateLocal = new UCThemeLocal.delegateThemeLocal(ThemeLocal);
+            this.ucThemeWeb1.delegateWeb = new UCThemeWeb.delegateThemeWeb(ThemeWeb);
+            this.ucThemeMask1.delegateMask = new UCThemeMask.delegateThemeMask(ThemeMask);
             this.ucThemeSetting1.delegateUCSetting = new UCThemeSetting.delegateUCThemeSetting(ThemeSetting);
 
             this.formJP.Hide();
@@ -380,6 +391,10 @@ namespace GalvoTec.GALDEVEL
             this.buttonZTSZ.Enabled = true;
             this.buttonYDZT.Enabled = true;
             this.buttonYDMB.Enabled = true;
+            this.buttonBDZT.Visible = true;
+            this.buttonZTSZ.Visible = true;
+            this.buttonYDZT.Visible = true;
+            this.buttonYDMB.Visible = true;
 
             // fbl selects the panel size: 72 means 480x480, 100 means 320x320, and anything else
             // keeps the 240x320 defaults. Both flags are computed each time, so a later call can

@@ -21,9 +21,14 @@ namespace GalvoTec.Tests
 
         protected static string Root { get { return Application.StartupPath; } }
 
+        /// <summary>The cloud server the program's config names for the tests: none answers here.</summary>
+        protected virtual string Server { get { return "ftp://127.0.0.1:1/"; } }
+
         [SetUp]
         public void ResetData()
         {
+            string config = Path.Combine(Root, "GalvoTec.exe.config");
+            File.WriteAllText(config, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(config), "key=\"FtpServer\" value=\"[^\"]*\"", "key=\"FtpServer\" value=\"" + Server + "\""));
             string data = Path.Combine(Root, "Data");
             if (Directory.Exists(data)) Directory.Delete(data, true);
             CopyDir(Path.Combine(Root, "DataDefault"), data);
