@@ -1,7 +1,7 @@
 // Stand-in for a hardware monitor: the readings this machine exposes (CPU usage from /proc/stat,
 // CPU clock from cpufreq or /proc/cpuinfo, CPU temperature from the first thermal zone) and, for
-// everything else, "name=value unit" lines of the plain file sensors.txt beside the program,
-// which a person edits. Temperatures are in Celsius.
+// what the machine does not give, "name=value unit" lines of the plain file sensors.txt beside
+// the program, which a person edits. Temperatures are in Celsius.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,8 +31,8 @@ namespace GalvoTec.Stubs
                     int k = line.IndexOf('=');
                     if (k <= 0 || line.TrimStart().StartsWith("#")) continue;
                     string name = line.Substring(0, k).Trim();
-                    list.RemoveAll(p => p.Key == name);
-                    Add(list, name, line.Substring(k + 1).Trim());
+                    if (!list.Exists(p => p.Key == name))
+                        Add(list, name, line.Substring(k + 1).Trim());
                 }
             }
             return list;
