@@ -19,13 +19,17 @@ namespace GalvoTec.GALDEVEL
         }
 
         /// <summary>
-        /// Shows the screen-cast capture window at JpX, JpY while casting is on and the window is
-        /// not hidden; hides it otherwise.
+        /// Shows the screen-cast capture window at JpX, JpY, in the panel's shape for the current
+        /// direction scaled by sfblJP, while casting is on and the window is not hidden; hides it
+        /// otherwise.
         /// </summary>
         private void buttonSelectBackgroundImage()
         {
             if (this.myTpxs && !this.myYcbk)
             {
+                int w = this.is480x480 ? 480 : this.is320x320 ? 320 : (this.directionB == 90 || this.directionB == 270) ? 240 : 320;
+                int h = this.is480x480 ? 480 : this.is320x320 ? 320 : (this.directionB == 90 || this.directionB == 270) ? 320 : 240;
+                this.formJP.Size = new System.Drawing.Size((int)(w * this.sfblJP), (int)(h * this.sfblJP));
                 this.formJP.Location = new System.Drawing.Point(this.JpX, this.JpY);
                 this.formJP.Show();
             }
