@@ -5,4 +5,4 @@ set -euo pipefail
 cd "$(dirname "$0")/.."
 dotnet build GalvoTec.slnx -nologo -v q
 cd tests/GalvoTec.Tests/bin/Debug
-MONO_IOMAP=all mono nunit3-console.exe GalvoTec.Tests.dll --inprocess --noresult "$@"
+MONO_IOMAP=all timeout 1200 mono nunit3-console.exe GalvoTec.Tests.dll --inprocess --noresult "$@"

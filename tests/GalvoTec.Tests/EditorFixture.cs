@@ -46,6 +46,10 @@ namespace GalvoTec.Tests
             if (form1 != null) form1.Dispose();
             form1 = null;
             Application.DoEvents();
+            // libgdiplus frees fonts through fontconfig, which is not safe against the GDI+ work
+            // of this thread: the dropped editors' fonts are finalized here, while it waits.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             editor = null;
         }
 
