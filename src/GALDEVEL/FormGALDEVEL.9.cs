@@ -107,6 +107,7 @@ namespace GalvoTec.GALDEVEL
 
             // OpenOrCreate makes an empty file when none exists. ReadByte then throws, the catch
             // swallows it, and the method ends with no frames loaded.
+            Directory.CreateDirectory(Path.GetDirectoryName(dirZTVKey));
             FileStream fileStream = new FileStream(dirZTVKey, FileMode.OpenOrCreate);
             BinaryReader binaryReader = new BinaryReader(fileStream);
             try
@@ -324,6 +325,7 @@ namespace GalvoTec.GALDEVEL
                 dirZTVKey = Application.StartupPath + "/Data/USBLCD/ThemeKey/240320/Theme.zt";
             }
 
+            Directory.CreateDirectory(Path.GetDirectoryName(dirZTVKey));
             FileStream fileStream = new FileStream(dirZTVKey, FileMode.OpenOrCreate);
             BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             // The 0xdc marker is what QuhuaDQZT_Read checks before trusting the rest of the file.

@@ -555,6 +555,7 @@ namespace GalvoTec.GALDEVEL
             this.button_Click_Event(false);
 
             this.UcThemeLocalLunBo();
+            this.QuhuaDQZT_Read();
             this.ucThemeLocal1.Reset_Button();
         }
 
@@ -825,7 +826,7 @@ namespace GalvoTec.GALDEVEL
                 if(((temp + 360 - this.directionB) % 180 )!= 0)
             ucScreenImageBK1.ucScreenImage1.SetMyBuJu(directionB);
             }
-            
+            QuhuaDQZT_Read();
 
             isToTimer = true;
         }
