@@ -55,6 +55,7 @@ namespace GalvoTec.ValleTra
             this.button1.Location = new System.Drawing.Point(22, 10);
             this.button1.Margin = new System.Windows.Forms.Padding(0);
             this.button1.Name = "button1";
+            this.button1.Text = "Units";
             this.button1.Size = new System.Drawing.Size(86, 27);
             this.button1.TabIndex = 674;
             this.button1.UseVisualStyleBackColor = false;
@@ -72,6 +73,7 @@ namespace GalvoTec.ValleTra
             this.button2.Location = new System.Drawing.Point(166, 10);
             this.button2.Margin = new System.Windows.Forms.Padding(0);
             this.button2.Name = "button2";
+            this.button2.Text = "Text";
             this.button2.Size = new System.Drawing.Size(86, 27);
             this.button2.TabIndex = 675;
             this.button2.UseVisualStyleBackColor = false;
@@ -89,6 +91,7 @@ namespace GalvoTec.ValleTra
             this.button3.Location = new System.Drawing.Point(302, 10);
             this.button3.Margin = new System.Windows.Forms.Padding(0);
             this.button3.Name = "button3";
+            this.button3.Text = "Info";
             this.button3.Size = new System.Drawing.Size(86, 27);
             this.button3.TabIndex = 676;
             this.button3.UseVisualStyleBackColor = false;
@@ -106,6 +109,7 @@ namespace GalvoTec.ValleTra
             this.button4.Location = new System.Drawing.Point(446, 10);
             this.button4.Margin = new System.Windows.Forms.Padding(0);
             this.button4.Name = "button4";
+            this.button4.Text = "Background";
             this.button4.Size = new System.Drawing.Size(86, 27);
             this.button4.TabIndex = 677;
             this.button4.UseVisualStyleBackColor = false;

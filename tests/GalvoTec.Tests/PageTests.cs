@@ -104,6 +104,8 @@ namespace GalvoTec.Tests
             Click(Setting.ucDanweiFangxiang1, "Unit");
             Assert.AreEqual(1, Form1.formSystemInfo.ucSystemInfo1.myWendu, "after the click");
             Assert.AreEqual(90, Field<int>(editor, "directionB"));
+            Call(editor, "PlayStep", 100);
+            Assert.AreEqual(new System.Drawing.Size(240, 320), Screen.LCDImage.Size);
             Assert.IsTrue(Field<bool>(editor, "myDanWei"));
             form1.Dispose();
             Form1.formSystemInfo.ucSystemInfo1.myWendu = 0;
