@@ -41,7 +41,7 @@ namespace GalvoTec.GALDEVEL
             UCScreenImage screen = this.ucScreenImageBK1.ucScreenImage1;
             Size panel = this.is480x480 ? new Size(480, 480) : this.is320x320 ? new Size(320, 320)
                 : (this.directionB == 90 || this.directionB == 270) ? new Size(240, 320) : new Size(320, 240);
-            if (screen.Size != panel)
+            if (screen.Size != panel || !this.ucScreenImageBK1.ClientRectangle.Contains(screen.Bounds))
                 screen.SetMyUCScreenImage(this.directionB);
 
             LunBoStep(ms);
