@@ -46,12 +46,12 @@ namespace GalvoTec.DCUserControl
             Button buttonOK = new Button();
             buttonOK.Text = "OK";
             buttonOK.Location = new Point(10, 590);
-            buttonOK.ForeColor = Color.White;
+            buttonOK.ForeColor = Color.Black;
             buttonOK.Click += (s, e) => ucVideoCut?.Invoke(Cut());
             Button buttonCancel = new Button();
             buttonCancel.Text = "Cancel";
             buttonCancel.Location = new Point(100, 590);
-            buttonCancel.ForeColor = Color.White;
+            buttonCancel.ForeColor = Color.Black;
             buttonCancel.Click += (s, e) => ucVideoCut?.Invoke(null);
             this.Controls.Add(buttonOK);
             this.Controls.Add(buttonCancel);
@@ -61,7 +61,7 @@ namespace GalvoTec.DCUserControl
         {
             Label label = new Label();
             label.Text = text;
-            label.ForeColor = Color.White;
+            label.ForeColor = Color.Black;
             label.Location = new Point(10, y + 3);
             this.Controls.Add(label);
             NumericUpDown numeric = new NumericUpDown();
