@@ -594,8 +594,8 @@ namespace GalvoTec.GALDEVEL
         private void UcThemeLocalLunBo()
         {
             // GifDirectory has no trailing separator, so ThemeML joins onto the folder name. For
-            // example, "...\Data\USBLCD\Theme" + "240320\" + "Theme1.dc" gives
-            // "...\Data\USBLCD\Theme240320\Theme1.dc".
+            // example, ".../Data/USBLCD/Theme" + "240320/" + "Theme1.dc" gives
+            // ".../Data/USBLCD/Theme240320/Theme1.dc".
             string fileName = GifDirectory + ThemeML + fileThemeLB;
             FileStream myStream = new FileStream(fileName, System.IO.FileMode.OpenOrCreate);
             BinaryReader br = new BinaryReader(myStream);
