@@ -27,9 +27,8 @@ namespace GalvoTec.GALDEVEL
         {
             if (this.myTpxs && !this.myYcbk)
             {
-                int w = this.is480x480 ? 480 : this.is320x320 ? 320 : (this.directionB == 90 || this.directionB == 270) ? 240 : 320;
-                int h = this.is480x480 ? 480 : this.is320x320 ? 320 : (this.directionB == 90 || this.directionB == 270) ? 320 : 240;
-                this.formJP.Size = new System.Drawing.Size((int)(w * this.sfblJP), (int)(h * this.sfblJP));
+                System.Drawing.Size panel = PanelSize();
+                this.formJP.Size = new System.Drawing.Size((int)(panel.Width * this.sfblJP), (int)(panel.Height * this.sfblJP));
                 this.formJP.Location = new System.Drawing.Point(this.JpX, this.JpY);
                 this.formJP.Show();
             }

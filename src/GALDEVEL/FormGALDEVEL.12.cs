@@ -39,9 +39,7 @@ namespace GalvoTec.GALDEVEL
         private void PlayStep(int ms)
         {
             UCScreenImage screen = this.ucScreenImageBK1.ucScreenImage1;
-            Size panel = this.is480x480 ? new Size(480, 480) : this.is320x320 ? new Size(320, 320)
-                : (this.directionB == 90 || this.directionB == 270) ? new Size(240, 320) : new Size(320, 240);
-            if (screen.Size != panel || !this.ucScreenImageBK1.ClientRectangle.Contains(screen.Bounds))
+            if (screen.Size != PanelSize() || !this.ucScreenImageBK1.ClientRectangle.Contains(screen.Bounds))
                 screen.SetMyUCScreenImage(this.directionB);
 
             LunBoStep(ms);
@@ -81,6 +79,13 @@ namespace GalvoTec.GALDEVEL
                 this.ImageCount = 0;
                 SendLCD(tag);
             }
+        }
+
+        /// <summary>The picture's size: the square panels, else 320x240 turned by the direction.</summary>
+        private Size PanelSize()
+        {
+            return this.is480x480 ? new Size(480, 480) : this.is320x320 ? new Size(320, 320)
+                : (this.directionB == 90 || this.directionB == 270) ? new Size(240, 320) : new Size(320, 240);
         }
 
         /// <summary>
