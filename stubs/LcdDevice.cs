@@ -12,7 +12,6 @@ namespace GalvoTec.Stubs
     {
         public int Fbl, Mode, Count = 0, JpgQuality = 95, PingMu = 1;
         public string OutDir;
-        public int FrameCount = 0;
 
         public LcdDevice(int fbl, int mode, string outDir)
         {
@@ -70,7 +69,6 @@ namespace GalvoTec.Stubs
             File.Copy(tmp, Path.Combine(OutDir, "latest.png"), true);
             File.Delete(tmp);
             File.WriteAllText(Path.Combine(OutDir, "latest.txt"), "tag=" + tag + " mode=" + Mode + " bytes=" + data.Length + "\n");
-            FrameCount++;
         }
 
         private static byte[] Slice(byte[] data, int length)

@@ -16,6 +16,7 @@ namespace GalvoTec.Stubs
 
         private static long[] lastCpu = null;
         private static string lastUsage = null;
+        private static DateTime lastCpuTime;
 
         /// <summary>Sensor names with their readings, in a fixed order.</summary>
         public static List<KeyValuePair<string, string>> Read()
@@ -53,11 +54,16 @@ namespace GalvoTec.Stubs
             catch { return null; }
         }
 
-        /// <summary>The busy share of all CPU time since the previous reading.</summary>
+        /// <summary>
+        /// The busy share of all CPU time since the previous measurement, taken only when about a
+        /// second has passed since it; readings in between give the last value.
+        /// </summary>
         private static string CpuUsage()
         {
             try
             {
+                if (lastCpu != null && DateTime.UtcNow - lastCpuTime < TimeSpan.FromMilliseconds(900))
+                    return lastUsage;
                 string[] parts = File.ReadLines("/proc/stat").First().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 long[] now = parts.Skip(1).Select(long.Parse).ToArray();
                 long idle = now[3] + (now.Length > 4 ? now[4] : 0);
@@ -67,6 +73,7 @@ namespace GalvoTec.Stubs
                 else if (lastCpu == null)
                     lastUsage = ((100 * (total - idle)) / Math.Max(1, total)).ToString() + "%";
                 lastCpu = new[] { idle, total };
+                lastCpuTime = DateTime.UtcNow;
                 return lastUsage;
             }
             catch { return null; }

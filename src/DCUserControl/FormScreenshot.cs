@@ -38,8 +38,7 @@ namespace GalvoTec.DCUserControl
             Button buttonClose = new Button();
             buttonClose.Text = "X";
             buttonClose.Size = new Size(Bar, Bar);
-            buttonClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            buttonClose.Location = new Point(this.Width - Bar, 0);
+            buttonClose.Dock = DockStyle.Right;
             buttonClose.Click += (s, e) => { this.Hide(); ucdelegateForm?.Invoke(0, 0, 0); };
             this.Controls.Add(buttonClose);
             this.MouseDown += (s, e) => { isMouseDown = true; mouseDown = e.Location; };

@@ -18,7 +18,8 @@ namespace GalvoTec.DCUserControl
         public bool is480x480 = false;
 
         private Bitmap myImage = null;
-        private Size frameSize = new Size(320, 240);
+        /// <summary>The panel's shape for the current direction, given by the editor.</summary>
+        public Size frameSize = new Size(320, 240);
         private float myScale = 1f;
         private PointF myOffset = PointF.Empty;
         private Point mouseDown;
@@ -48,16 +49,12 @@ namespace GalvoTec.DCUserControl
         }
 
         /// <summary>
-        /// Takes the picture and fits its width to the frame. The 240x320 panel's frame follows the
-        /// picture's own shape: 320x240 for a wide picture, 240x320 for a tall one.
+        /// Takes the picture and fits its width to the frame.
         /// </summary>
         public void SetImage(Bitmap image)
         {
             if (myImage != null) myImage.Dispose();
             myImage = image;
-            if (is480x480) frameSize = new Size(480, 480);
-            else if (is320x320) frameSize = new Size(320, 320);
-            else frameSize = image.Width >= image.Height ? new Size(320, 240) : new Size(240, 320);
             float k = Math.Min(320f / frameSize.Width, 400f / frameSize.Height);
             frameRect = new Rectangle((this.Width - (int)(frameSize.Width * k)) / 2, 5, (int)(frameSize.Width * k), (int)(frameSize.Height * k));
             myScale = (float)frameSize.Width / image.Width;

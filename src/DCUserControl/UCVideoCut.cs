@@ -28,7 +28,8 @@ namespace GalvoTec.DCUserControl
         public NumericUpDown numericLength;
         private PictureBox pictureBox;
         private string myVideo = null;
-        private Size frameSize = new Size(320, 240);
+        /// <summary>The panel's shape for the current direction, given by the editor.</summary>
+        public Size frameSize = new Size(320, 240);
 
         public UCVideoCut()
         {
@@ -78,17 +79,6 @@ namespace GalvoTec.DCUserControl
         {
             myVideo = fileName;
             numericStart.Value = 0;
-            string dir = TempDir();
-            if (RunFfmpeg("-i \"" + fileName + "\" -frames:v 1 \"" + Path.Combine(dir, "0.png") + "\"") && File.Exists(Path.Combine(dir, "0.png")))
-            {
-                using (Bitmap b = new Bitmap(Path.Combine(dir, "0.png")))
-                {
-                    if (is480x480) frameSize = new Size(480, 480);
-                    else if (is320x320) frameSize = new Size(320, 320);
-                    else frameSize = b.Width >= b.Height ? new Size(320, 240) : new Size(240, 320);
-                }
-            }
-            Directory.Delete(dir, true);
             ShowFrame();
         }
 
@@ -113,7 +103,7 @@ namespace GalvoTec.DCUserControl
         {
             if (myVideo == null) return null;
             string dir = TempDir();
-            RunFfmpeg("-ss " + Seconds(numericStart.Value) + " -t " + Seconds(numericLength.Value) + " -i \"" + myVideo + "\" -vf \"fps=" + (1000 / FrameDelay) + "," + Scale() + "\" \"" + Path.Combine(dir, "%05d.png") + "\"");
+            RunFfmpeg("-ss " + Seconds(Typed(numericStart)) + " -t " + Seconds(Typed(numericLength)) + " -i \"" + myVideo + "\" -vf \"fps=" + (1000 / FrameDelay) + "," + Scale() + "\" \"" + Path.Combine(dir, "%05d.png") + "\"");
             string[] frames = Directory.GetFiles(dir, "*.png");
             Array.Sort(frames, StringComparer.Ordinal);
             if (frames.Length == 0)
@@ -146,6 +136,18 @@ namespace GalvoTec.DCUserControl
         {
             int w = frameSize.Width, h = frameSize.Height;
             return "scale=" + w + ":" + h + ":force_original_aspect_ratio=decrease,pad=" + w + ":" + h + ":(ow-iw)/2:(oh-ih)/2:black";
+        }
+
+        /// <summary>
+        /// The value the box shows: under Mono typed text is not always taken as the box's Value
+        /// before OK is clicked.
+        /// </summary>
+        private static decimal Typed(NumericUpDown numeric)
+        {
+            decimal value;
+            if (!decimal.TryParse(numeric.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out value))
+                return numeric.Value;
+            return Math.Max(numeric.Minimum, Math.Min(numeric.Maximum, value));
         }
 
         private static string Seconds(decimal value)

@@ -19,16 +19,29 @@ namespace GalvoTec.GALDEVEL
         }
 
         /// <summary>
-        /// Shows the screen-cast capture window at JpX, JpY, in the panel's shape for the current
-        /// direction scaled by sfblJP, while casting is on and the window is not hidden; hides it
+        /// The background switch and the screen cast (which exclude each other) on the pages and
+        /// the preview: a background is drawn while either is on; without the cast it is the
+        /// theme's own picture (a GIF's frames come back with playback).
+        /// </summary>
+        private void BackgroundSwitches_Set()
+        {
+            this.ucThemeSetting1.ucBeiJingXianShi1.buttonOnOff_Set(this.myBjxs);
+            this.ucThemeSetting1.ucTouPingXianShi1.buttonOnOff_Set(this.myTpxs);
+            this.ucScreenImageBK1.ucScreenImage1.SetDrawBkImage(this.myBjxs || this.myTpxs);
+            if (!this.myTpxs && !this.isGifMode)
+                this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = this.imagePicture;
+        }
+
+        /// <summary>
+        /// Shows the screen-cast capture window around the region that is cast, JpX, JpY, JpW, JpH
+        /// (its size scaled by sfblJP), while casting is on and the window is not hidden; hides it
         /// otherwise.
         /// </summary>
         private void buttonSelectBackgroundImage()
         {
             if (this.myTpxs && !this.myYcbk)
             {
-                System.Drawing.Size panel = PanelSize();
-                this.formJP.Size = new System.Drawing.Size((int)(panel.Width * this.sfblJP), (int)(panel.Height * this.sfblJP));
+                this.formJP.Size = new System.Drawing.Size((int)(this.JpW * this.sfblJP), (int)(this.JpH * this.sfblJP));
                 this.formJP.Location = new System.Drawing.Point(this.JpX, this.JpY);
                 this.formJP.Show();
             }

@@ -144,14 +144,22 @@ namespace GalvoTec.GALDEVEL
             }
         }
 
-        /// <summary>The screen region JpX, JpY, JpW, JpH becomes the background.</summary>
+        /// <summary>
+        /// The screen region JpX, JpY, JpW, JpH becomes the background; what of it lies off the
+        /// screen stays black.
+        /// </summary>
         private void CaptureScreen()
         {
             if (this.JpW <= 0 || this.JpH <= 0)
                 return;
             Bitmap capture = new Bitmap(this.JpW, this.JpH);
+            Rectangle onScreen = Rectangle.Intersect(new Rectangle(this.JpX, this.JpY, this.JpW, this.JpH), SystemInformation.VirtualScreen);
             using (Graphics g = Graphics.FromImage(capture))
-                g.CopyFromScreen(this.JpX, this.JpY, 0, 0, capture.Size);
+            {
+                g.Clear(Color.Black);
+                if (!onScreen.IsEmpty)
+                    g.CopyFromScreen(onScreen.X, onScreen.Y, onScreen.X - this.JpX, onScreen.Y - this.JpY, onScreen.Size);
+            }
             UCScreenImage screen = this.ucScreenImageBK1.ucScreenImage1;
             Bitmap old = screen.bitmapBGK;
             screen.bitmapBGK = capture;

@@ -236,6 +236,7 @@ namespace GalvoTec.GALDEVEL
             bitmap.Dispose();
           }
           this.imageArray.Clear();
+          this.ucImageCut1.frameSize = this.PanelSize();
           this.ucImageCut1.SetImage(new Bitmap(openFileDialog.FileName));
           this.buttonMS_Mode();
         }
@@ -355,7 +356,7 @@ namespace GalvoTec.GALDEVEL
       PropertyItem propertyItem = bitmap1.GetPropertyItem(20736);
       byte[] bytes = propertyItem.Value;
       FrameDimension frameDimension = new FrameDimension(bitmap1.FrameDimensionsList[0]);
-      int count = bitmap1.GetFrameCount(FrameDimension.Time);
+      int count = bitmap1.GetFrameCount(frameDimension);
       // At most 20000 frames are used; any frames beyond that are dropped.
       if (count > 20000)
         count = 20000;
@@ -545,6 +546,7 @@ namespace GalvoTec.GALDEVEL
           this.imageArray.Clear();
           this.myUISubMode = 2;
           this.buttonMS_Mode();
+          this.ucVideoCut1.frameSize = this.PanelSize();
           this.ucVideoCut1.SetImage(openFileDialog.FileName);
         }
       }

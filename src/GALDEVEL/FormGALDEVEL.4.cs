@@ -31,6 +31,7 @@ namespace GalvoTec.GALDEVEL
                         myBjxs = (bool)info;
                         myTpxs = false;
                         buttonMS_Mode();
+                        BackgroundSwitches_Set();
                     }
                     break;
                 case 2://主题切换
@@ -40,6 +41,7 @@ namespace GalvoTec.GALDEVEL
                         myTpxs = (bool)info;
                         myBjxs = false;
                         buttonMS_Mode();
+                        BackgroundSwitches_Set();
                     }
                     break;
 
@@ -340,19 +342,23 @@ namespace GalvoTec.GALDEVEL
                     VideoCut_Open();
                     break;
                 case 65:
-                    // Cases 65 to 68 only store the crop rectangle values. Nothing is redrawn here
-                    // and no range or sign check is made.
+                    // Cases 65 to 68 store the crop rectangle values and move the capture window
+                    // onto them. No range or sign check is made.
                     JpX = (int)info;
+                    buttonSelectBackgroundImage();
                     break;
 
                 case 66:
                     JpY = (int)info;
+                    buttonSelectBackgroundImage();
                     break;
                 case 67:
                     JpW = (int)info;
+                    buttonSelectBackgroundImage();
                     break;
                 case 68:
                     JpH = (int)info;
+                    buttonSelectBackgroundImage();
                     break;
                 case 69:
                     // When true, the crop window is hidden. When false, background selection opens

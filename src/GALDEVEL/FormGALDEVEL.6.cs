@@ -372,6 +372,7 @@ namespace GalvoTec.GALDEVEL
 
 					ucThemeSetting1.ucBeiJingXianShi1.buttonOnOff_Set(myBjxs);
 					ucThemeSetting1.ucTouPingXianShi1.buttonOnOff_Set(myTpxs);
+					BackgroundSwitches_Set();
 
 					this.ucScreenImageBK1.ucScreenImage1.SetMyUCScreenImage(this.directionB);
 

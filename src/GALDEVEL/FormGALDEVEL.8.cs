@@ -370,6 +370,7 @@ namespace GalvoTec.GALDEVEL
                     this.ucThemeSetting1.ucXiTongXinXi1.textBoxTimer.Text = myLunboTimer.ToString();
                     this.ucThemeSetting1.ucBeiJingXianShi1.buttonOnOff_Set(myBjxs);
                     this.ucThemeSetting1.ucTouPingXianShi1.buttonOnOff_Set(myTpxs);
+                    BackgroundSwitches_Set();
                     this.ucScreenImageBK1.ucScreenImage1.SetMyUCScreenImage(directionB);
 
                     // The units flag is pushed both to the form's own button and to the

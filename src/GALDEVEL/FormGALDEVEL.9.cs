@@ -158,7 +158,7 @@ namespace GalvoTec.GALDEVEL
             PropertyItem propItem = gifImage.GetPropertyItem(GIF_DELAYS_ARRAY_VAL);
             byte[] dates = propItem.Value;
             FrameDimension dimension = new FrameDimension(gifImage.FrameDimensionsList[0]);
-            int frameCount = gifImage.GetFrameCount(FrameDimension.Time);
+            int frameCount = gifImage.GetFrameCount(dimension);
             // At most 20000 frames are taken. Any later frames and delays are ignored.
             if (frameCount >= 20000)
                 frameCount = 20000;

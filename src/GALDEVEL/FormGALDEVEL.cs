@@ -336,6 +336,14 @@ namespace GalvoTec.GALDEVEL
             this.ucThemeLocal1.delegateLocal = new UCThemeLocal.delegateThemeLocal(ThemeLocal);
             this.ucThemeWeb1.delegateWeb = new UCThemeWeb.delegateThemeWeb(ThemeWeb);
             this.ucThemeMask1.delegateMask = new UCThemeMask.delegateThemeMask(ThemeMask);
+            // The pages start in the editor's own state, as loading a theme sets them.
+            this.ucThemeSetting1.ucXiTongXinXi1.Button_Set(myText1, myText2, myText3, myText4, myText5, myText6);
+            this.ucThemeSetting1.ucXiTongXinXi1.ButtonDL_Set(myTextMode);
+            this.ucThemeSetting1.ucXiTongXinXi1.textBoxTimer.Text = myLunboTimer.ToString();
+            this.ucThemeSetting1.ucTouPingXianShi1.textBoxX.Text = JpX.ToString();
+            this.ucThemeSetting1.ucTouPingXianShi1.textBoxY.Text = JpY.ToString();
+            this.ucThemeSetting1.ucTouPingXianShi1.textBoxW.Text = JpW.ToString();
+            this.ucThemeSetting1.ucTouPingXianShi1.textBoxH.Text = JpH.ToString();
             this.ucThemeSetting1.delegateUCSetting = new UCThemeSetting.delegateUCThemeSetting(ThemeSetting);
 
             this.formJP.Hide();
@@ -552,7 +560,8 @@ namespace GalvoTec.GALDEVEL
             // loaded values.
             this.button_Click(false);
 
-            this.button_Click_Event(false);
+            // A working folder without a theme (a fresh start) is filled from the selected theme.
+            this.button_Click_Event(Directory.GetFiles(this.GifDirectory).Length == 0);
 
             this.UcThemeLocalLunBo();
             this.QuhuaDQZT_Read();
@@ -730,6 +739,7 @@ namespace GalvoTec.GALDEVEL
                     this.ucThemeMask1.Hide();
                     this.ucThemeSetting1.Hide();
                     this.ucThemeWeb1.Show();
+                    this.ucThemeWeb1.BringToFront();
                     break;
                 case 3:
                     this.buttonZTSZ.BackgroundImage = Properties.Resources.P主题设置a;
@@ -744,6 +754,7 @@ namespace GalvoTec.GALDEVEL
                     this.ucThemeWeb1.Hide();
                     this.ucThemeSetting1.Hide();
                     this.ucThemeMask1.Show();
+                    this.ucThemeMask1.BringToFront();
                     break;
             }
         }

@@ -170,8 +170,9 @@ namespace GalvoTec.ValleTra
         public bool isWzxs = true;          //未装修判断      
         private bool isDrawBkImage = true;        //是否绘制背景
         /// <summary>
-        /// Drawn only when its width equals the width of the preview bitmap. Otherwise bitmapBGK1
-        /// is drawn in its place.
+        /// On the LED layouts it is drawn only when its width equals the width of the preview
+        /// bitmap, otherwise bitmapBGK1 is drawn in its place. The LCD picture draws it fitted to
+        /// the panel.
         /// </summary>
         public Bitmap bitmapBGK = null;
         /// <summary>
@@ -185,8 +186,9 @@ namespace GalvoTec.ValleTra
 
         /// <summary>
         /// Layout selectors. SetMyUCScreen and GenerateImage test them in this order, so the first
-        /// one that is true wins. GenerateImage builds an image only for is16x16 and is84x05. With
-        /// any other combination it leaves myImage as it was.
+        /// one that is true wins. With none of them set, GenerateImage draws the LCD picture; of
+        /// the LED layouts it builds an image only for is16x16 and is84x05, and with is32x16 alone
+        /// it leaves myImage as it was.
         /// </summary>
         public bool is16x16 = false;
         public bool is32x16 = false;

@@ -352,8 +352,9 @@ namespace GalvoTec.ValleTra
             ucShiJianXianShi1.Hide();
             ucJianPanLianDongA1.Hide();
 
-            // Modes 1..4 pair a button with its page; mode 5 only highlights the hidden button5
-            // and shows no page, and any other value leaves everything hidden.
+            // Modes 1..4 highlight a button and show the pages of its tab (two or three each); mode
+            // 5 only highlights the hidden button5 and shows no page, and any other value leaves
+            // everything hidden.
             switch (mode)
             {
 

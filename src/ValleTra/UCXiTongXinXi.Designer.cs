@@ -8,8 +8,9 @@ namespace GalvoTec.ValleTra
             this.buttonOnOff = PageLayout.NewButton(this, "System info", 4, 4, 110, global::GalvoTec.Properties.Resources.P滑动开, this.buttonOnOff_Click);
             this.buttonDL = PageLayout.NewButton(this, "Single", 120, 4, 70, global::GalvoTec.Properties.Resources.P多选, this.buttonDL_Click);
             this.buttonDefault = PageLayout.NewButton(this, "Default all", 196, 4, 90, global::GalvoTec.Properties.Resources.P数据重置, this.buttonDefault_Click);
-            PageLayout.NewLabel(this, "Refresh (s)", 300, 4, 80);
+            PageLayout.NewLabel(this, "Slide time (s)", 300, 4, 80);
             this.textBoxTimer = PageLayout.NewTextBox(this, 384, 4, 40);
+            this.textBoxTimer.Enter += new System.EventHandler(this.textBoxTimer_Enter);
             this.textBoxTimer.Leave += new System.EventHandler(this.textBoxTimer_Leave);
             this.buttonM1 = PageLayout.NewButton(this, "M1", 4, 34, 32, global::GalvoTec.Properties.Resources.PM1, this.buttonM_Click);
             this.textBox1 = PageLayout.NewTextBox(this, 38, 34, 70);

@@ -5,10 +5,11 @@ namespace GalvoTec.ValleTra
 {
     /// <summary>
     /// 系统信息, six slots: 0 shown (bool); 1 current slot (int); 2 slot, display mode, value on
-    /// (int, int, bool); 3 refresh time (string); 4..7 value font, label font, value colour,
-    /// label colour of the current slot; 8 slot, label on (int, bool); 9 pick a sensor for a slot
-    /// (int); 10 default sensors (int, 0 = all); 11..14 label font, label colour, value font,
-    /// value colour of a slot (int). Clicking a slot's font or colour label styles that slot.
+    /// (int, int, bool); 3 picture slide time (图片轮播时间, a whole number as text); 4..7 value
+    /// font, label font, value colour, label colour of the current slot; 8 slot, label on (int,
+    /// bool); 9 pick a sensor for a slot (int); 10 default sensors (int, 0 = all); 11..14 label
+    /// font, label colour, value font, value colour of a slot (int). Clicking a slot's font or
+    /// colour label styles that slot.
     /// </summary>
     public partial class UCXiTongXinXi : UserControl
     {
@@ -22,6 +23,7 @@ namespace GalvoTec.ValleTra
         public int buttonDLMode = 0;
         private bool[] buttonShow = new bool[7];
         private bool[] buttonWZZT = new bool[7];
+        private string timerText = "";
 
         public UCXiTongXinXi()
         {
@@ -121,7 +123,17 @@ namespace GalvoTec.ValleTra
             delegateUCXinxi?.Invoke(8, n, buttonWZZT[n]);
         }
 
-        private void textBoxTimer_Leave(object sender, EventArgs e) { delegateUCXinxi?.Invoke(3, textBoxTimer.Text); }
+        private void textBoxTimer_Enter(object sender, EventArgs e) { timerText = textBoxTimer.Text; }
+
+        /// <summary>Hands over a whole number only; anything else goes back to the last value.</summary>
+        private void textBoxTimer_Leave(object sender, EventArgs e)
+        {
+            int t;
+            if (int.TryParse(textBoxTimer.Text, out t))
+                delegateUCXinxi?.Invoke(3, textBoxTimer.Text);
+            else
+                textBoxTimer.Text = timerText;
+        }
         private void buttonSensor_Click(object sender, EventArgs e) { delegateUCXinxi?.Invoke(9, SlotOf(sender)); }
 
         private void buttonDefault_Click(object sender, EventArgs e)

@@ -1,6 +1,6 @@
 /* Stand-in for the one entry of Windows' GDI that the editor calls, GetDeviceCaps. Under Mono the
- * program's config maps gdi32.dll here. Index 117 (DESKTOPVERTRES) and 10 (VERTRES) answer the X
- * display's height, read through libX11 when it is there; anything else answers 0. */
+ * program's config maps gdi32.dll here. Index 117 (DESKTOPVERTRES) answers the X display's height,
+ * read through libX11 when it is there; anything else answers 0. */
 #include <dlfcn.h>
 #include <stddef.h>
 
@@ -33,7 +33,7 @@ static int display_height(void)
 int GetDeviceCaps(void *hdc, int index)
 {
     (void)hdc;
-    if (index == 117 || index == 10)
+    if (index == 117)
         return display_height();
     return 0;
 }

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using GalvoTec.DCUserControl;
+using GalvoTec.ValleTra;
 using NUnit.Framework;
 
 namespace GalvoTec.Tests
@@ -13,14 +14,15 @@ namespace GalvoTec.Tests
     {
         string Working(string file) { return Path.Combine(Root, "Data/USBLCD/Theme", file); }
 
-        string TwoColourPicture()
+        /// <summary>A picture halved across its longer side: red first, then blue.</summary>
+        string TwoColourPicture(int width = 640, int height = 480)
         {
-            string path = Path.Combine(Path.GetTempPath(), "halves.png");
-            using (Bitmap b = new Bitmap(640, 480))
+            string path = Path.Combine(Path.GetTempPath(), "halves" + width + "x" + height + ".png");
+            using (Bitmap b = new Bitmap(width, height))
             using (Graphics g = Graphics.FromImage(b))
             {
-                g.FillRectangle(Brushes.Red, 0, 0, 320, 480);
-                g.FillRectangle(Brushes.Blue, 320, 0, 320, 480);
+                g.FillRectangle(Brushes.Blue, 0, 0, width, height);
+                g.FillRectangle(Brushes.Red, 0, 0, width >= height ? width / 2 : width, width >= height ? height : height / 2);
                 b.Save(path, ImageFormat.Png);
             }
             return path;
@@ -48,6 +50,44 @@ namespace GalvoTec.Tests
                 Assert.AreEqual(Color.Blue.ToArgb(), saved.GetPixel(170, 120).ToArgb());
             }
             Assert.AreEqual(0, Field<int>(editor, "myUISubMode"));
+        }
+
+        [Test]
+        public void ATallPictureIsCutInThePanelsLandscapeShape()
+        {
+            Start("fbl=0");
+            Answer(TwoColourPicture(600, 900));
+            Call(editor, "ThemeSetting", 49, null, null, null);
+            Click(Field<UCImageCut>(editor, "ucImageCut1"), "OK");
+            using (Bitmap saved = new Bitmap(Working("00.png")))
+            {
+                Assert.AreEqual(new Size(320, 240), saved.Size);
+                // The width fits the frame, so the frame's bottom still lies in the red upper half.
+                Assert.AreEqual(Color.Red.ToArgb(), saved.GetPixel(160, 235).ToArgb());
+            }
+        }
+
+        [Test]
+        public void AOneFrameGifLoadsAsTheBackgroundAndAsTheKeyAnimation()
+        {
+            string gif = Path.Combine(Path.GetTempPath(), "one.gif");
+            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i color=red:s=40x30 -frames:v 1 " + gif) { UseShellExecute = false }).WaitForExit();
+            Start("fbl=0");
+            Answer(gif);
+            Call(editor, "ThemeSetting", 50, null, null, null);
+            System.Collections.ArrayList frames = Field<System.Collections.ArrayList>(editor, "imageArray");
+            Assert.AreEqual(1, frames.Count);
+            Call(editor, "PlayStep", 100);
+            UCScreenImage screen = Field<UCScreenImageBK>(editor, "ucScreenImageBK1").ucScreenImage1;
+            Assert.AreSame(frames[0], screen.bitmapBGK);
+
+            Answer(gif);
+            Call(editor, "ThemeSetting", 129, null, null, null);
+            System.Collections.ArrayList keyFrames = Field<System.Collections.ArrayList>(editor, "jianpanArray0");
+            Assert.AreEqual(1, keyFrames.Count);
+            Call(editor, "ThemeSetting", 130, null, null, null);
+            Call(editor, "PlayStep", 100);
+            Assert.AreSame(keyFrames[0], screen.bitmapBGK);
         }
 
         [Test]

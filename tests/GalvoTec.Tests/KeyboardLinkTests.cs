@@ -20,6 +20,18 @@ namespace GalvoTec.Tests
             Call(form1, "keyTimer_Tick", null, System.EventArgs.Empty);
         }
 
+        /// <summary>Playback steps from one key frame to the next, once the frames are in step.</summary>
+        int StepsPerKeyFrame()
+        {
+            for (int pass = 0; ; pass++)
+            {
+                object frame = Screen.bitmapBGK;
+                int steps = 0;
+                do { Call(editor, "PlayStep", 100); steps++; } while (Screen.bitmapBGK == frame && steps < 50);
+                if (pass == 2) return steps;
+            }
+        }
+
         void ChooseKeyGif()
         {
             Answer(Path.Combine(Root, "testdata", "three.gif"));
@@ -36,14 +48,9 @@ namespace GalvoTec.Tests
             Type(3);
             Assert.IsTrue(Field<bool>(editor, "IsJianPanMode"));
             Type(3);
-            Assert.AreEqual(8, Field<int>(editor, "jianPanDelayVal"));
-            Type(5);
-            Assert.AreEqual(4, Field<int>(editor, "jianPanDelayVal"));
+            Assert.AreEqual(8, StepsPerKeyFrame(), "slow");
             Type(9);
-            Assert.AreEqual(2, Field<int>(editor, "jianPanDelayVal"));
-            Call(editor, "PlayStep", 100);
-            Call(editor, "PlayStep", 100);
-            Call(editor, "PlayStep", 100);
+            Assert.AreEqual(2, StepsPerKeyFrame(), "fast");
             Assert.IsTrue(KeyFrames.Contains(Screen.bitmapBGK));
             StringAssert.StartsWith("tag=32", File.ReadAllText(Path.Combine(lcdDir, "latest.txt")));
         }

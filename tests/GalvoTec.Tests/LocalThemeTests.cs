@@ -14,7 +14,9 @@ namespace GalvoTec.Tests
         UCThemeLocal Local { get { return Field<UCThemeLocal>(editor, "ucThemeLocal1"); } }
         UCThemeSetting Setting { get { return Field<UCThemeSetting>(editor, "ucThemeSetting1"); } }
         ArrayList Themes { get { return Field<ArrayList>(editor, "themeArray"); } }
+        UCScreenImage Screen { get { return Field<UCScreenImageBK>(editor, "ucScreenImageBK1").ucScreenImage1; } }
         string ThemeDir(string name) { return Path.Combine(Root, "Data/USBLCD/Theme240320", name); }
+        static readonly System.DateTime Christmas = new System.DateTime(2026, 12, 25, 15, 4, 5);
 
         void ClickTheme(string name)
         {
@@ -56,7 +58,8 @@ namespace GalvoTec.Tests
             ClickTheme("Mine");
             Assert.AreEqual(8, Field<int>(editor, "myTheme"));
             Assert.AreEqual("Hello", Setting.ucDingYiWenBen1.textBox.Text);
-            Assert.AreEqual(3, Field<int>(editor, "myNYRMode"));
+            Call(editor, "PreviewTimeTexts", Christmas);
+            Assert.AreEqual("12-25", Screen.valNYR);
             Assert.AreEqual(3, Setting.ucShiJianXianShi1.buttonNYRMode);
         }
 
@@ -69,7 +72,27 @@ namespace GalvoTec.Tests
             SaveAs(name);
             Assert.AreEqual(8, Themes.Count);
             Assert.AreEqual(1, messages.Count);
-            Assert.IsFalse(File.Exists(Path.Combine(ThemeDir("Default3"), "config1.dc")) && new FileInfo(Path.Combine(ThemeDir("Default3"), "config1.dc")).Length > 0);
+            FileAssert.AreEqual(Path.Combine(Root, "DataDefault/USBLCD/Theme240320/Default3/config1.dc"), Path.Combine(ThemeDir("Default3"), "config1.dc"));
+        }
+
+        [Test]
+        public void SavingRightAfterAFreshStartStoresThePictureShown()
+        {
+            Start("fbl=0");
+            string shown = (string)Themes[Field<int>(editor, "myTheme")];
+            SaveAs("Fresh");
+            FileAssert.AreEqual(Path.Combine(ThemeDir(shown), "00.png"), Path.Combine(ThemeDir("Fresh"), "00.png"));
+        }
+
+        [Test]
+        public void PickingADefaultThemeAfterAUserThemeShowsTheDefaultsSettingsAndName()
+        {
+            Start("fbl=0");
+            Setting.ucDingYiWenBen1.textBox.Text = "Mine";
+            SaveAs("Mine");
+            ClickTheme("Default3");
+            Assert.AreEqual("Default3", Field<TextBox>(editor, "textBoxCMM").Text);
+            Assert.AreEqual("", Setting.ucDingYiWenBen1.textBox.Text);
         }
 
         [Test]
@@ -104,7 +127,8 @@ namespace GalvoTec.Tests
             Answer(kzt);
             Call(editor, "buttonDaoRu_Click", null, System.EventArgs.Empty);
             Assert.AreEqual("Exported", Setting.ucDingYiWenBen1.textBox.Text);
-            Assert.AreEqual(2, Field<int>(editor, "mySFMMode"));
+            Call(editor, "PreviewTimeTexts", Christmas);
+            Assert.AreEqual("03:04:05 PM", Screen.valSFM);
             Assert.AreEqual("Exported", Field<TextBox>(editor, "textBoxCMM").Text);
             using (System.Drawing.Bitmap png = new System.Drawing.Bitmap(Path.Combine(Root, "Data/USBLCD/Theme/00.png")))
                 Assert.AreEqual(0x30, png.GetPixel(5, 5).R);

@@ -34,6 +34,11 @@ namespace GalvoTec.Tests
             Click(Setting.ucBeiJingXianShi1, "Background");
             Assert.IsFalse(Field<bool>(editor, "myBjxs"));
             Assert.AreEqual(1, Field<int>(editor, "myUIMode"));
+            Call(editor, "PlayStep", 100);
+            Assert.AreEqual(System.Drawing.Color.Black.ToArgb(), ((System.Drawing.Bitmap)Screen.LCDImage).GetPixel(5, 5).ToArgb());
+            Click(Setting.ucBeiJingXianShi1, "Background");
+            Call(editor, "PlayStep", 100);
+            Assert.AreEqual(Screen.bitmapBGK.GetPixel(5, 5), ((System.Drawing.Bitmap)Screen.LCDImage).GetPixel(5, 5));
         }
 
         [Test]
@@ -64,6 +69,8 @@ namespace GalvoTec.Tests
         {
             Start("fbl=0");
             Type(Setting.ucXiTongXinXi1.textBoxTimer, "5");
+            Type(Setting.ucXiTongXinXi1.textBoxTimer, "");
+            Type(Setting.ucXiTongXinXi1.textBoxTimer, "5s");
             Assert.AreEqual(5, Field<int>(editor, "myLunboTimer"));
             Call(Setting.ucXiTongXinXi1.buttonShow2, "OnClick", System.EventArgs.Empty);
             Assert.IsTrue(Field<bool>(editor, "myText2"));
@@ -79,7 +86,11 @@ namespace GalvoTec.Tests
         {
             Start("fbl=0");
             Click(Setting.ucShiJianXianShi1, "D-M-Y");
-            Assert.AreEqual(2, Field<int>(editor, "myNYRMode"));
+            Click(Setting.ucShiJianXianShi1, "12H");
+            Call(editor, "PlayStep", 100);
+            Call(editor, "PreviewTimeTexts", new System.DateTime(2026, 12, 25, 15, 4, 5));
+            Assert.AreEqual("25-12-2026", Screen.valNYR);
+            Assert.AreEqual("03:04:05 PM", Screen.valSFM);
             Click(Setting.ucShiJianXianShi1, "Weekday");
             Assert.IsFalse(Screen.isDrawTextXq);
             Click(Setting.ucShiJianXianShi1, "Date and time");

@@ -60,5 +60,21 @@ namespace GalvoTec.Tests
             Assert.IsFalse(frame.Visible);
             Assert.AreEqual(Color.Blue.ToArgb(), CastColour(), "hidden");
         }
+
+        [Test]
+        public void ARegionPartlyOffTheScreenIsCastAndTheFrameOutlinesIt()
+        {
+            Start("fbl=0");
+            Click(Page, "Screen cast");
+            Click(Page, "Hide frame");
+            Page.textBoxX.Text = "1350";
+            Page.textBoxY.Text = "710";
+            Page.textBoxW.Text = "320";
+            Page.textBoxH.Text = "80";
+            FormScreenshot frame = Field<FormScreenshot>(editor, "formJP");
+            Assert.AreEqual(new Rectangle(1350, 710, 320, 80), new Rectangle(frame.Location, frame.Size));
+            Assert.AreEqual(Color.Blue.ToArgb(), CastColour());
+            Assert.AreEqual(Color.Black.ToArgb(), Screen.bitmapBGK.GetPixel(300, 10).ToArgb());
+        }
     }
 }

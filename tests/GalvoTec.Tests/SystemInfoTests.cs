@@ -12,15 +12,24 @@ namespace GalvoTec.Tests
         UCInfoImage Tile(int n) { return Field<UCInfoImage>(editor, "ucInfoImage" + n); }
         UCScreenImage Screen { get { return Field<UCScreenImageBK>(editor, "ucScreenImageBK1").ucScreenImage1; } }
 
+        string shipped;
+
         void Sensors(params string[] lines)
         {
             File.WriteAllLines(Path.Combine(Root, "sensors.txt"), lines);
         }
 
+        [SetUp]
+        public void KeepSensors()
+        {
+            shipped = File.ReadAllText(Path.Combine(Root, "sensors.txt"));
+        }
+
         [TearDown]
-        public void Celsius()
+        public void CelsiusAndShippedSensors()
         {
             Form1.formSystemInfo.ucSystemInfo1.myWendu = 0;
+            File.WriteAllText(Path.Combine(Root, "sensors.txt"), shipped);
         }
 
         [Test]
