@@ -352,7 +352,7 @@ namespace GalvoTec.GALDEVEL
       catch
       {
       }
-      Bitmap bitmap1 = new Bitmap(gifAddr);
+      using Bitmap bitmap1 = new Bitmap(gifAddr);
       PropertyItem propertyItem = bitmap1.GetPropertyItem(20736);
       byte[] bytes = propertyItem.Value;
       FrameDimension frameDimension = new FrameDimension(bitmap1.FrameDimensionsList[0]);

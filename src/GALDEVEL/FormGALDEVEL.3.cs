@@ -149,8 +149,8 @@ namespace GalvoTec.GALDEVEL
 				ftpWebRequest.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 				ftpWebRequest.Method = "NLST";
 				ftpWebRequest.UseBinary = true;
-				WebResponse response = ftpWebRequest.GetResponse();
-				StreamReader streamReader = new StreamReader(response.GetResponseStream());
+				using WebResponse response = ftpWebRequest.GetResponse();
+				using StreamReader streamReader = new StreamReader(response.GetResponseStream());
 				for (string text = streamReader.ReadLine(); text != null; text = streamReader.ReadLine())
 				{
 					stringBuilder.Append(text);
@@ -186,8 +186,8 @@ namespace GalvoTec.GALDEVEL
 			ftpWebRequest.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 			ftpWebRequest.Method = "RETR";
 			ftpWebRequest.UseBinary = true;
-			FileStream fileStream = new FileStream(dir + name, FileMode.OpenOrCreate);
 			FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
+			FileStream fileStream = new FileStream(dir + name, FileMode.OpenOrCreate);
 			Stream responseStream = ftpWebResponse.GetResponseStream();
 			byte[] buffer = new byte[1048576];
 			this.labelZXCG.Text = "正在从云端下载";
@@ -308,6 +308,9 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						// A thumbnail that does not load takes its name out too, so the names
+						// stay beside their pictures.
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -384,6 +387,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -460,6 +464,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -536,6 +541,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -694,8 +700,8 @@ namespace GalvoTec.GALDEVEL
 				ftpWebRequest.Credentials = new NetworkCredential("<ftp-user>", "<ftp-password>");
 				ftpWebRequest.Method = "NLST";
 				ftpWebRequest.UseBinary = true;
-				WebResponse response = ftpWebRequest.GetResponse();
-				StreamReader streamReader = new StreamReader(response.GetResponseStream());
+				using WebResponse response = ftpWebRequest.GetResponse();
+				using StreamReader streamReader = new StreamReader(response.GetResponseStream());
 				for (string text = streamReader.ReadLine(); text != null; text = streamReader.ReadLine())
 				{
 					stringBuilder.Append(text);
@@ -769,6 +775,9 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						// A thumbnail that does not load takes its name out too, so the names
+						// stay beside their pictures.
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -803,6 +812,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -837,6 +847,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}
@@ -871,6 +882,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					catch
 					{
+						nameArray.RemoveAt(i--);
 					}
 				}
 			}

@@ -202,12 +202,14 @@ namespace GalvoTec.GALDEVEL
 
             ms.Position = 0;
 
-            Image image = Image.FromStream(ms);
+            // An image read from a stream needs that stream for as long as it lives, so the
+            // decoded image is copied into a bitmap of its own before the stream is closed.
+            Image decoded = Image.FromStream(ms);
+            Image image = new Bitmap(decoded);
+            decoded.Dispose();
 
             ms.Close();
             ms.Dispose();
-            // This cast throws InvalidCastException if the decoded image is not a Bitmap, for
-            // example a metafile.
             return (Bitmap)image;
         }
         public byte[] BitmapToByte(Bitmap Bit) {

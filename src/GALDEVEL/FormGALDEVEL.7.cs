@@ -16,7 +16,9 @@ namespace GalvoTec.GALDEVEL
 				MessageBox.Show(FormGALDEVEL.LunBoTiShi);
 				return;
 			}
-			if (this.textBoxCMM.Text.Length == 0)
+			// The name becomes a folder under the theme folder: an empty name, or one with a
+			// separator or of "." or "..", would put that folder elsewhere and is refused.
+			if (!FormGALDEVEL.IsPlainFileName(this.textBoxCMM.Text))
 			{
 				// A yuyan value of 1 selects the Chinese message; any other value gets the English
 				// one.
@@ -504,7 +506,7 @@ namespace GalvoTec.GALDEVEL
 				bool flag = saveFileDialog.ShowDialog() == DialogResult.OK;
 				if (flag)
 				{
-					FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.OpenOrCreate);
+					FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create);
 					BinaryWriter binaryWriter = new BinaryWriter(fileStream);
 					// The export file starts with four 220 bytes, then the same field sequence
 					// that is written to config1.dc.

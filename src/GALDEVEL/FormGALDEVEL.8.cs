@@ -583,8 +583,8 @@ namespace GalvoTec.GALDEVEL
                         // frame count, that many Int32 delays, then an Int32 length and the raw
                         // bytes for each frame. The bytes are copied unchanged from the theme
                         // file.
-                        FileStream themeStream = new FileStream(GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
-                        BinaryWriter writer = new BinaryWriter(themeStream);
+                        using FileStream themeStream = new FileStream(GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
+                        using BinaryWriter writer = new BinaryWriter(themeStream);
 
                         int count = count1;
                         // The delays are read in full before any frame, matching the stored order.
@@ -644,7 +644,11 @@ namespace GalvoTec.GALDEVEL
                 }
                 catch
                 {
-
+                    // A file cut short or not readable is refused. Once its fields have begun to
+                    // replace the theme's (isToTimer cleared), the theme picked in the list is
+                    // loaded again.
+                    if (!isToTimer) button_Click_Event(true);
+                    MessageBox.Show(Form1.yuyan == 1 ? "主题文件无法读取！" : "The theme file cannot be read");
                 }
                 reader.Close(); reader.Dispose();
                 fileStream.Close(); fileStream.Dispose();

@@ -154,7 +154,7 @@ namespace GalvoTec.GALDEVEL
             jianpanArray0.Clear();
 
             Int32 j = 0;
-            Bitmap gifImage = new Bitmap(gifAddr);
+            using Bitmap gifImage = new Bitmap(gifAddr);
             PropertyItem propItem = gifImage.GetPropertyItem(GIF_DELAYS_ARRAY_VAL);
             byte[] dates = propItem.Value;
             FrameDimension dimension = new FrameDimension(gifImage.FrameDimensionsList[0]);

@@ -334,8 +334,10 @@ namespace GalvoTec.GALDEVEL
             formJP.ucdelegateForm = new FormScreenshot.delegateFormScreenshot(UpDateFormScreenshot);
 
             this.ucThemeLocal1.delegateLocal = new UCThemeLocal.delegateThemeLocal(ThemeLocal);
-            this.ucThemeWeb1.delegateWeb = new UCThemeWeb.delegateThemeWeb(ThemeWeb);
-            this.ucThemeMask1.delegateMask = new UCThemeMask.delegateThemeMask(ThemeMask);
+            // A file the server does not send ends the request with nothing changed, as a list
+            // it does not send does.
+            this.ucThemeWeb1.delegateWeb = (cmd, info, data, data1) => { try { ThemeWeb(cmd, info, data, data1); } catch (System.Net.WebException) { } };
+            this.ucThemeMask1.delegateMask = (cmd, info, data, data1) => { try { ThemeMask(cmd, info, data, data1); } catch (System.Net.WebException) { } };
             // The pages start in the editor's own state, as loading a theme sets them.
             this.ucThemeSetting1.ucXiTongXinXi1.Button_Set(myText1, myText2, myText3, myText4, myText5, myText6);
             this.ucThemeSetting1.ucXiTongXinXi1.ButtonDL_Set(myTextMode);

@@ -498,6 +498,7 @@ namespace GalvoTec.ValleTra
             graph.Save();
             graph.Dispose();
             path.Dispose();
+            matrix.Dispose();
             return newBmp;
         }
 
@@ -1754,12 +1755,13 @@ namespace GalvoTec.ValleTra
         /// <summary> 清理所有正在使用的资源</summary>
         protected override void Dispose(bool disposing)
         {
-            // Disposes only the designer container. The brushes and bitmaps held in fields are not
-            // released here.
+            // Disposes the designer container and the Graphics made at construction. The brushes
+            // and bitmaps held in fields are not released here.
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
+            if (disposing && gF != null) gF.Dispose();
             base.Dispose(disposing);
         }
 

@@ -106,6 +106,28 @@ namespace GalvoTec.Tests
         }
 
         [Test]
+        public void AThumbnailTheServerDoesNotSendLeavesNoFileAndIsFetchedAgainNextTime()
+        {
+            string unsent = Path.GetFullPath(Path.Combine(Root, "../../../../stubs/ftp/GIF/32024000/z1.png"));
+            Directory.CreateDirectory(unsent);
+            try
+            {
+                Start("fbl=0");
+                Call(editor, "ThemeSetting", 51, null, null, null);
+                Click(Web, "All");
+                Assert.AreEqual(0, Shown(Web).Length);
+                Assert.IsFalse(File.Exists(Cache("z1.png")));
+                Assert.IsFalse(File.Exists(Cache("3")));
+            }
+            finally
+            {
+                Directory.Delete(unsent);
+            }
+            Click(Web, "All");
+            Assert.AreEqual(7, Shown(Web).Length);
+        }
+
+        [Test]
         public void AServerThatDoesNotAnswerLeavesTheViewAsItWas()
         {
             answering = false;

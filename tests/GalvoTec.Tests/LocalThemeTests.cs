@@ -65,7 +65,8 @@ namespace GalvoTec.Tests
 
         [TestCase("")]
         [TestCase("Default3")]
-        public void AnEmptyNameOrADefaultThemesNameIsRefused(string name)
+        [TestCase("..")]
+        public void AnEmptyNameADefaultThemesNameOrAFolderOutsideIsRefused(string name)
         {
             Start("fbl=0");
             Answer("OK");
@@ -132,6 +133,27 @@ namespace GalvoTec.Tests
             Assert.AreEqual("Exported", Field<TextBox>(editor, "textBoxCMM").Text);
             using (System.Drawing.Bitmap png = new System.Drawing.Bitmap(Path.Combine(Root, "Data/USBLCD/Theme/00.png")))
                 Assert.AreEqual(0x30, png.GetPixel(5, 5).R);
+        }
+
+        [Test]
+        public void AThemeFileCutShortIsRefusedAndTheListedThemeComesBack()
+        {
+            Start("fbl=0");
+            ClickTheme("Default4");
+            Setting.ucDingYiWenBen1.textBox.Text = "Exported";
+            string kzt = Path.Combine(Root, "Short.kzt");
+            File.Delete(kzt);
+            Answer(kzt);
+            Call(editor, "buttonDaoChu_Click", null, System.EventArgs.Empty);
+            File.WriteAllBytes(kzt, File.ReadAllBytes(kzt).Take(200).ToArray());
+
+            ClickTheme("Default1");
+            Answer(kzt, "OK");
+            Call(editor, "buttonDaoRu_Click", null, System.EventArgs.Empty);
+            Assert.AreEqual(1, messages.Count);
+            Assert.IsTrue(Field<bool>(editor, "isToTimer"));
+            Assert.AreEqual("", Setting.ucDingYiWenBen1.textBox.Text);
+            Assert.AreEqual(0x20, Screen.bitmapBGK.GetPixel(5, 5).R);
         }
 
         [Test]
