@@ -16,6 +16,7 @@ namespace GalvoTec.Tests
     {
         Process server;
         int port;
+        string folder;
         bool answering = true;
 
         protected override string Server { get { return answering ? "ftp://127.0.0.1:" + port + "/" : base.Server; } }
@@ -27,7 +28,7 @@ namespace GalvoTec.Tests
             probe.Start();
             port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            string folder = Path.GetFullPath(Path.Combine(Root, "../../../../stubs/ftp"));
+            folder = Path.GetFullPath(Path.Combine(Root, "../../../../stubs/ftp"));
             server = Process.Start(new ProcessStartInfo("/usr/bin/python3", "-m pyftpdlib -i 127.0.0.1 -p " + port + " -u <ftp-user> -P <ftp-password> -d " + folder)
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
             for (int i = 0; i < 100; i++)
@@ -108,7 +109,7 @@ namespace GalvoTec.Tests
         [Test]
         public void AThumbnailTheServerDoesNotSendLeavesNoFileAndIsFetchedAgainNextTime()
         {
-            string unsent = Path.GetFullPath(Path.Combine(Root, "../../../../stubs/ftp/GIF/32024000/z1.png"));
+            string unsent = Path.Combine(folder, "GIF/32024000/z1.png");
             Directory.CreateDirectory(unsent);
             try
             {
