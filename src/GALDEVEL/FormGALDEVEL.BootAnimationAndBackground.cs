@@ -22,13 +22,12 @@ namespace GalvoTec.GALDEVEL
     private void GifTo565(Image gif)
     {
       Bitmap bitmap = (Bitmap) gif;
-      // Property 20736 holds the frame delays, in hundredths of a second (see GifFrameDelay).
+      // The frame delays are in hundredths of a second (see GifFrameDelay).
       // This line throws if the image has no such property.
-      PropertyItem propertyItem = bitmap.GetPropertyItem(20736);
-      byte[] bytes = propertyItem.Value;
+      bitmap.GetPropertyItem(PropertyTagFrameDelay);
       FrameDimension frameDimension = new FrameDimension(bitmap.FrameDimensionsList[0]);
       int frameCount = bitmap.GetFrameCount(FrameDimension.Time);
-      int[] numArray = new int[frameCount];
+      int[] delays = new int[frameCount];
       // 250 or more frames are refused. Below that, the frame count and each delay slot at index +
       // 4 both fit in the header bytes written further down.
       if (frameCount >= 250)
@@ -42,18 +41,18 @@ namespace GalvoTec.GALDEVEL
         for (int index = 0; index < frameCount; ++index)
         {
           // A zero delay becomes 10, which is 100 ms once scaled in the header.
-          numArray[index] = GifFrameDelay(bitmap, index);
-          if (numArray[index] == 0)
-            numArray[index] = 10;
+          delays[index] = GifFrameDelay(bitmap, index);
+          if (delays[index] == 0)
+            delays[index] = 10;
         }
         // Opening 4-byte packet sent to slot 0 before any frame data, with bytes [0, 1, 0, 30].
-        byte[] numArray1 = new byte[4];
-        numArray1[1] = (byte) 1;
-        numArray1[3] = (byte) 30;
-        this.delegateForm?.Invoke(0, (object) 0, numArray1, (object) 4);
-        for (int index1 = 0; index1 < frameCount; ++index1)
+        byte[] opening = new byte[4];
+        opening[1] = 1;
+        opening[3] = 30;
+        this.delegateForm?.Invoke(0, 0, opening, 4);
+        for (int frame = 0; frame < frameCount; ++frame)
         {
-          bitmap.SelectActiveFrame(frameDimension, index1);
+          bitmap.SelectActiveFrame(frameDimension, frame);
           Image img;
           // Maps the screen orientation to a rotation angle: 0 → 90, 90 → 0, 180 → 270, 270 → 180,
           // and any other value → 90.
@@ -75,69 +74,67 @@ namespace GalvoTec.GALDEVEL
               img = this.ucScreenImageBK1.ucScreenImage1.RotateImg(bitmap, 90f);
               break;
           }
-          Bitmap bitmap1 = (Bitmap) img;
-          Rectangle rect = new Rectangle(0, 0, bitmap1.Width, bitmap1.Height);
-          BitmapData bitmapdata = bitmap1.LockBits(rect, ImageLockMode.ReadWrite, bitmap1.PixelFormat);
-          IntPtr scan0 = bitmapdata.Scan0;
-          // count1 is the RGB565 size at 2 bytes per pixel. length assumes the rotated bitmap is
+          Bitmap rotated = (Bitmap) img;
+          Rectangle rect = new Rectangle(0, 0, rotated.Width, rotated.Height);
+          BitmapData bitmapdata = rotated.LockBits(rect, ImageLockMode.ReadWrite, rotated.PixelFormat);
+          // size565 is the RGB565 size at 2 bytes per pixel. length assumes the rotated bitmap is
           // packed 32 bits per pixel (B, G, R, A) with no row padding. For example, 320×240 gives
           // 153600 bytes out and 307200 bytes in.
-          int count1 = bitmap1.Width * bitmap1.Height * 2;
-          int length = bitmap1.Width * bitmap1.Height * 4;
-          byte[] destination = new byte[length];
-          Marshal.Copy(scan0, destination, 0, length);
+          int size565 = rotated.Width * rotated.Height * 2;
+          int length = rotated.Width * rotated.Height * 4;
+          byte[] argb = new byte[length];
+          Marshal.Copy(bitmapdata.Scan0, argb, 0, length);
           // The pixels are already copied out, so the bitmap can be unlocked and disposed before
           // packing.
-          bitmap1.UnlockBits(bitmapdata);
-          bitmap1.Dispose();
-          byte[] numArray2 = new byte[count1];
-          int index2 = 0;
-          int index3;
-          for (index3 = 0; index3 < count1; index3 += 2)
+          rotated.UnlockBits(bitmapdata);
+          rotated.Dispose();
+          byte[] pixels = new byte[size565];
+          int source = 0;
+          for (int target = 0; target < size565; target += 2)
           {
-            // In memory the byte order is B, G, R, so num2 is red, num3 is green and num4 is blue.
-            byte num2 = destination[index2 + 2];
-            byte num3 = destination[index2 + 1];
-            byte num4 = destination[index2];
+            // In memory the byte order is B, G, R.
+            byte red = argb[source + 2];
+            byte green = argb[source + 1];
+            byte blue = argb[source];
             // RGB565 layout: high byte = R & 0xF8 | G >> 5, low byte = (G << 3) & 0xE0 | B >> 3.
             // The 320×320 screen takes the high byte first; other screens take the low byte first.
             // For example, R=0x80, G=0x40, B=0x20 gives high 0x82 and low 0x04.
             if (this.is320x320)
             {
-              numArray2[index3 + 1] = (byte) ((int) num3 << 3 & 224);
-              numArray2[index3 + 1] += (byte) ((uint) num4 >> 3);
-              numArray2[index3] = (byte) ((uint) num2 & 248U);
-              numArray2[index3] += (byte) ((uint) num3 >> 5);
+              pixels[target + 1] = (byte) (green << 3 & 224);
+              pixels[target + 1] += (byte) (blue >> 3);
+              pixels[target] = (byte) (red & 248);
+              pixels[target] += (byte) (green >> 5);
             }
             else
             {
-              numArray2[index3] = (byte) ((int) num3 << 3 & 224);
-              numArray2[index3] += (byte) ((uint) num4 >> 3);
-              numArray2[index3 + 1] = (byte) ((uint) num2 & 248U);
-              numArray2[index3 + 1] += (byte) ((uint) num3 >> 5);
+              pixels[target] = (byte) (green << 3 & 224);
+              pixels[target] += (byte) (blue >> 3);
+              pixels[target + 1] = (byte) (red & 248);
+              pixels[target + 1] += (byte) (green >> 5);
             }
-            index2 += 4;
+            source += 4;
           }
           // Frame slots start at 1. On 320×320 they advance by 2 (1, 3, 5…), presumably because
           // each frame there is larger. Other screens use 1, 2, 3…
-          this.delegateForm?.Invoke(0, (object) ((this.is320x320 ? 2 * index1 : index1) + 1), numArray2, (object) count1);
+          this.delegateForm?.Invoke(0, (this.is320x320 ? 2 * frame : frame) + 1, pixels, size565);
         }
         bitmap.Dispose();
         // Header packet layout: [1, frameCount, 1, 1], then one delay byte per frame in units of
         // 10 ms, with the rest zero. For example, a delay of 8 becomes 80, and anything over 25 is
         // clamped to 250 so it fits in a byte.
-        byte[] numArray3 = new byte[153600];
-        numArray3[0] = (byte) 1;
-        numArray3[1] = (byte) frameCount;
-        numArray3[2] = (byte) 1;
-        numArray3[3] = (byte) 1;
-        for (int index9 = 0; index9 < numArray.Length; ++index9)
+        byte[] header = new byte[153600];
+        header[0] = 1;
+        header[1] = (byte) frameCount;
+        header[2] = 1;
+        header[3] = 1;
+        for (int index = 0; index < delays.Length; ++index)
         {
-          numArray3[index9 + 4] = (byte) (numArray[index9] * 10);
-          if (numArray[index9] > 25)
-            numArray3[index9 + 4] = (byte) 250;
+          header[index + 4] = (byte) (delays[index] * 10);
+          if (delays[index] > 25)
+            header[index + 4] = 250;
         }
-        this.delegateForm?.Invoke(0, (object) 0, numArray3, (object) numArray3.Length);
+        this.delegateForm?.Invoke(0, 0, header, header.Length);
       }
     }
 
@@ -149,13 +146,13 @@ namespace GalvoTec.GALDEVEL
     {
       Image image;
       if (this.is320x320)
-        image = (Image) Resources._320320;
+        image = Resources._320320;
       else if (this.is480x480)
         return;
       else if (this.directionB == 0 || this.directionB == 180)
-        image = (Image) Resources._320240;
+        image = Resources._320240;
       else
-        image = (Image) Resources._240320;
+        image = Resources._240320;
       this.labelZXCG.Text = "正在调整开机动画方向";
       this.labelZXCG.Show();
       Application.DoEvents();
@@ -226,10 +223,10 @@ namespace GalvoTec.GALDEVEL
           // file. The bitmaps are disposed before the list is cleared so none are leaked.
           this.myUISubMode = 1;
           this.isGifMode = false;
-          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = (Bitmap) null;
+          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = null;
           if (this.imagePicture != null)
             this.imagePicture.Dispose();
-          this.imagePicture = (Bitmap) null;
+          this.imagePicture = null;
           for (int index = 0; index < this.imageArray.Count; ++index)
           {
             Bitmap bitmap = (Bitmap) this.imageArray[index];
@@ -281,7 +278,7 @@ namespace GalvoTec.GALDEVEL
         // image. The bitmap kept for display is then independent of the one passed in.
         byte[] bytes = this.BitmapToByte((Bitmap) image);
         image.Dispose();
-        image = (Image) this.ByteToBitmap(bytes);
+        image = this.ByteToBitmap(bytes);
         this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = (Bitmap) image;
         this.imagePicture = (Bitmap) image;
         this.ImageCount = 100;
@@ -309,10 +306,10 @@ namespace GalvoTec.GALDEVEL
           this.isToTimer = false;
           this.isGifMode = false;
           Thread.Sleep(100);
-          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = (Bitmap) null;
+          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = null;
           if (this.imagePicture != null)
             this.imagePicture.Dispose();
-          this.imagePicture = (Bitmap) null;
+          this.imagePicture = null;
           this.myUISubMode = 0;
           this.buttonMS_Mode();
           this.My_Gif_Generate_Event(openFileDialog.FileName);
@@ -352,91 +349,89 @@ namespace GalvoTec.GALDEVEL
       catch
       {
       }
-      using Bitmap bitmap1 = new Bitmap(gifAddr);
-      PropertyItem propertyItem = bitmap1.GetPropertyItem(20736);
-      byte[] bytes = propertyItem.Value;
-      FrameDimension frameDimension = new FrameDimension(bitmap1.FrameDimensionsList[0]);
-      int count = bitmap1.GetFrameCount(frameDimension);
+      using Bitmap gif = new Bitmap(gifAddr);
+      FrameDimension frameDimension = new FrameDimension(gif.FrameDimensionsList[0]);
+      int count = gif.GetFrameCount(frameDimension);
       // At most 20000 frames are used; any frames beyond that are dropped.
       if (count > 20000)
         count = 20000;
-      int[] numArray = new int[count];
+      int[] delays = new int[count];
       for (int index = 0; index < count; ++index)
       {
         // Delays are converted to milliseconds (hundredths × 10). A zero delay becomes 100 ms.
-        numArray[index] = GifFrameDelay(bitmap1, index) * 10;
-        if (numArray[index] == 0)
-          numArray[index] = 100;
+        delays[index] = GifFrameDelay(gif, index) * 10;
+        if (delays[index] == 0)
+          delays[index] = 100;
       }
-      for (int index1 = 0; index1 < count; ++index1)
+      for (int frame = 0; frame < count; ++frame)
       {
-        bitmap1.SelectActiveFrame(frameDimension, index1);
+        gif.SelectActiveFrame(frameDimension, frame);
         // Each frame is fitted inside a black canvas matching the screen, keeping its aspect ratio
         // and centring it on the short side. For example, a 400×200 GIF on 320×320 is drawn
         // 320×160 at y = 80.
         if (this.is320x320)
         {
-          Bitmap bitmap2 = new Bitmap(320, 320);
-          Graphics graphics = Graphics.FromImage((Image) bitmap2);
+          Bitmap canvas = new Bitmap(320, 320);
+          Graphics graphics = Graphics.FromImage(canvas);
           graphics.CompositingQuality = CompositingQuality.HighQuality;
           SolidBrush solidBrush = new SolidBrush(Color.Black);
-          graphics.FillRectangle((Brush) solidBrush, 0, 0, bitmap2.Width, bitmap2.Height);
+          graphics.FillRectangle(solidBrush, 0, 0, canvas.Width, canvas.Height);
           int x = 0;
           int y = 0;
           int width;
           int height;
-          if (bitmap1.Width > bitmap1.Height)
+          if (gif.Width > gif.Height)
           {
             width = 320;
-            height = bitmap1.Height * 320 / bitmap1.Width;
+            height = gif.Height * 320 / gif.Width;
             y += (320 - height) / 2;
           }
           else
           {
             height = 320;
-            width = bitmap1.Width * 320 / bitmap1.Height;
+            width = gif.Width * 320 / gif.Height;
             x += (320 - width) / 2;
           }
-          graphics.DrawImage((Image) bitmap1, x, y, width, height);
+          graphics.DrawImage(gif, x, y, width, height);
           graphics.Dispose();
           solidBrush.Dispose();
-          this.imageArray.Add((object) bitmap2);
+          this.imageArray.Add(canvas);
         }
         else if (this.is480x480)
         {
-          Bitmap bitmap3 = new Bitmap(480, 480);
-          Graphics graphics = Graphics.FromImage((Image) bitmap3);
+          Bitmap canvas = new Bitmap(480, 480);
+          Graphics graphics = Graphics.FromImage(canvas);
           graphics.CompositingQuality = CompositingQuality.HighQuality;
           SolidBrush solidBrush = new SolidBrush(Color.Black);
-          graphics.FillRectangle((Brush) solidBrush, 0, 0, bitmap3.Width, bitmap3.Height);
+          graphics.FillRectangle(solidBrush, 0, 0, canvas.Width, canvas.Height);
           int x = 0;
           int y = 0;
           int width;
           int height;
-          if (bitmap1.Width > bitmap1.Height)
+          if (gif.Width > gif.Height)
           {
             width = 480;
-            height = bitmap1.Height * 480 / bitmap1.Width;
+            height = gif.Height * 480 / gif.Width;
             y += (480 - height) / 2;
           }
           else
           {
             height = 480;
-            width = bitmap1.Width * 480 / bitmap1.Height;
+            width = gif.Width * 480 / gif.Height;
             x += (480 - width) / 2;
           }
-          graphics.DrawImage((Image) bitmap1, x, y, width, height);
+          graphics.DrawImage(gif, x, y, width, height);
           graphics.Dispose();
           solidBrush.Dispose();
-          this.imageArray.Add((object) bitmap3);
+          this.imageArray.Add(canvas);
         }
         else if (this.directionB == 0 || this.directionB == 180)
         {
-          Bitmap bitmap2 = new Bitmap(320, 240);
-          Graphics graphics = Graphics.FromImage((Image) bitmap2);
+          Bitmap canvas = new Bitmap(320, 240);
+          Graphics graphics = Graphics.FromImage(canvas);
           graphics.CompositingQuality = CompositingQuality.HighQuality;
           SolidBrush solidBrush = new SolidBrush(Color.Black);
-          graphics.FillRectangle((Brush) solidBrush, 0, 0, bitmap2.Width, bitmap2.Height);
+          graphics.FillRectangle(solidBrush, 0, 0, canvas.Width, canvas.Height);
           int x = 0;
           int y = 0;
           int width;
@@ -444,56 +439,56 @@ namespace GalvoTec.GALDEVEL
           // The frame is fit to width only when it is wider than 4:3. For example, 400×200 gives
           // 300 > 200, so it is drawn at 320×160 with y = 40. Otherwise it is fit to the 240
           // height.
-          if ((double) bitmap1.Width * 0.75 > (double) bitmap1.Height)
+          if (gif.Width * 0.75 > gif.Height)
           {
             width = 320;
-            height = bitmap1.Height * 320 / bitmap1.Width;
+            height = gif.Height * 320 / gif.Width;
             y += (240 - height) / 2;
           }
           else
           {
             height = 240;
-            width = bitmap1.Width * 240 / bitmap1.Height;
+            width = gif.Width * 240 / gif.Height;
             x += (320 - width) / 2;
           }
-          graphics.DrawImage((Image) bitmap1, x, y, width, height);
+          graphics.DrawImage(gif, x, y, width, height);
           graphics.Dispose();
           solidBrush.Dispose();
-          this.imageArray.Add((object) bitmap2);
+          this.imageArray.Add(canvas);
         }
         else
         {
-          Bitmap bitmap2 = new Bitmap(240, 320);
-          Graphics graphics = Graphics.FromImage((Image) bitmap2);
+          Bitmap canvas = new Bitmap(240, 320);
+          Graphics graphics = Graphics.FromImage(canvas);
           graphics.CompositingQuality = CompositingQuality.HighQuality;
           SolidBrush solidBrush = new SolidBrush(Color.Black);
-          graphics.FillRectangle((Brush) solidBrush, 0, 0, bitmap2.Width, bitmap2.Height);
+          graphics.FillRectangle(solidBrush, 0, 0, canvas.Width, canvas.Height);
           int x = 0;
           int y = 0;
           int width;
           int height;
           // Portrait counterpart: the frame is fit to the 320 height when it is taller than 3:4,
           // and otherwise to the 240 width.
-          if ((double) bitmap1.Height * 0.75 > (double) bitmap1.Width)
+          if (gif.Height * 0.75 > gif.Width)
           {
             height = 320;
-            width = bitmap1.Width * 320 / bitmap1.Height;
+            width = gif.Width * 320 / gif.Height;
             x += (240 - width) / 2;
           }
           else
           {
             width = 240;
-            height = bitmap1.Height * 240 / bitmap1.Width;
+            height = gif.Height * 240 / gif.Width;
             y += (320 - height) / 2;
           }
-          graphics.DrawImage((Image) bitmap1, x, y, width, height);
+          graphics.DrawImage(gif, x, y, width, height);
           graphics.Dispose();
           solidBrush.Dispose();
-          this.imageArray.Add((object) bitmap2);
+          this.imageArray.Add(canvas);
         }
       }
-      bitmap1.Dispose();
-      this.gifDelays = numArray;
+      gif.Dispose();
+      this.gifDelays = delays;
       // Delays become running totals, which are the end time of each frame. For example, 100, 100,
       // 50 becomes 100, 200, 250.
       for (int index = 1; index < this.gifDelays.Length; ++index)
@@ -502,8 +497,8 @@ namespace GalvoTec.GALDEVEL
       // and for each frame an int32 length followed by the encoded image. My_Video_Generate_Event
       // reads this same layout.
       FileStream fileStream = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
-      BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
-      binaryWriter.Write((byte) 220);
+      BinaryWriter binaryWriter = new BinaryWriter(fileStream);
+      binaryWriter.Write(USB_PACKED_Head);
       binaryWriter.Write(this.gifDelays.Length);
       for (int index = 0; index < this.gifDelays.Length; ++index)
         binaryWriter.Write(this.gifDelays[index]);
@@ -534,10 +529,10 @@ namespace GalvoTec.GALDEVEL
           // the dialog is cancelled.
           this.isToTimer = false;
           this.isGifMode = false;
-          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = (Bitmap) null;
+          this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = null;
           if (this.imagePicture != null)
             this.imagePicture.Dispose();
-          this.imagePicture = (Bitmap) null;
+          this.imagePicture = null;
           for (int index = 0; index < this.imageArray.Count; ++index)
           {
             Bitmap bitmap = (Bitmap) this.imageArray[index];
@@ -572,7 +567,7 @@ namespace GalvoTec.GALDEVEL
       }
       else
       {
-        string str = (string) array[0];
+        string clip = (string) array[0];
         if (Form1.yuyan == 1)
           this.labelZXCG.Text = "执行中";
         else if (Form1.yuyan == 2)
@@ -583,14 +578,14 @@ namespace GalvoTec.GALDEVEL
         this.isToTimer = false;
         this.isGifMode = false;
         Thread.Sleep(100);
-        this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = (Bitmap) null;
+        this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = null;
         if (this.imagePicture != null)
           this.imagePicture.Dispose();
-        this.imagePicture = (Bitmap) null;
+        this.imagePicture = null;
         this.myUISubMode = 0;
         this.buttonMS_Mode();
         Application.DoEvents();
-        this.My_Video_Generate_Event(str);
+        this.My_Video_Generate_Event(clip);
         this.ImageCount = 0;
         this.gifCount = 0;
         this.isGifMode = true;
@@ -628,12 +623,12 @@ namespace GalvoTec.GALDEVEL
       // path afterwards. File.Move throws if the source is missing.
       File.Move(name, this.GifDirectory + "/Theme.zt");
       FileStream fileStream = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
-      BinaryReader binaryReader = new BinaryReader((Stream) fileStream);
+      BinaryReader binaryReader = new BinaryReader(fileStream);
       try
       {
         // Only a file starting with byte 220 is loaded. If it is truncated, whatever frames were
         // read before the error stay in imageArray, and the error itself is swallowed.
-        if ((int) binaryReader.ReadByte() == 220)
+        if (binaryReader.ReadByte() == USB_PACKED_Head)
         {
           // The same count is used for delays and frames, because the writer stores exactly one
           // delay per frame.
@@ -644,7 +639,7 @@ namespace GalvoTec.GALDEVEL
           for (int index = 0; index < Length; ++index)
           {
             int count = binaryReader.ReadInt32();
-            this.imageArray.Add((object) this.ByteToBitmap(binaryReader.ReadBytes(count)));
+            this.imageArray.Add(this.ByteToBitmap(binaryReader.ReadBytes(count)));
           }
         }
       }

@@ -21,7 +21,7 @@ namespace GalvoTec.GALDEVEL
                 {
                     // Entry 0 of array at 2 or more starts keyboard mode. The background bitmap is
                     // dropped so that frames can take its place.
-                    if ((int)array[0] >= 2)//第一个按键按下为特征进入键盘模式
+                    if ((int)array[0] >= keyboardVal1)//第一个按键按下为特征进入键盘模式
                     {
                         // isToTimerJP stays false while the mode fields change and is set true
                         // again only after they are all updated.
@@ -38,22 +38,22 @@ namespace GalvoTec.GALDEVEL
                 {
                     // A larger value in entry 0 gives a smaller jianPanDelayVal, so 6 or more
                     // gives 2, 4 to 5 gives 4, and 2 to 3 gives 8.
-                    if ((int)array[0] >= 6)
+                    if ((int)array[0] >= keyboardVal3)
                     {
-                        jianPanDelayVal = 2;
+                        jianPanDelayVal = quHuaDelayVal3;
                     }
                     else
-                        if ((int)array[0] >= 4)
+                        if ((int)array[0] >= keyboardVal2)
                     {
-                        jianPanDelayVal = 4;
+                        jianPanDelayVal = quHuaDelayVal2;
                     }
                     else
-                        if ((int)array[0] >= 2)
+                        if ((int)array[0] >= keyboardVal1)
                     {
-                        jianPanDelayVal = 8;
+                        jianPanDelayVal = quHuaDelayVal1;
                     }
                     else
-                        if ((int)array[0] < 2 && (int)array[1] < 2 && (int)array[2] < 2)//全弹起退出键盘模式
+                        if ((int)array[0] < keyboardVal1 && (int)array[1] < keyboardVal1 && (int)array[2] < keyboardVal1)//全弹起退出键盘模式
                     {
                         isToTimerJP = false;
                         // When leaving keyboard mode, myMode 0 restores imagePicture as the
@@ -67,7 +67,7 @@ namespace GalvoTec.GALDEVEL
                     }
                     else
                     {
-                        jianPanDelayVal = 8;
+                        jianPanDelayVal = quHuaDelayVal1;
                     }
                 }
             }
@@ -155,8 +155,6 @@ namespace GalvoTec.GALDEVEL
 
             Int32 j = 0;
             using Bitmap gifImage = new Bitmap(gifAddr);
-            PropertyItem propItem = gifImage.GetPropertyItem(GIF_DELAYS_ARRAY_VAL);
-            byte[] dates = propItem.Value;
             FrameDimension dimension = new FrameDimension(gifImage.FrameDimensionsList[0]);
             int frameCount = gifImage.GetFrameCount(dimension);
             // At most 20000 frames are taken. Any later frames and delays are ignored.
@@ -178,7 +176,7 @@ namespace GalvoTec.GALDEVEL
 
                 if (is320x320 == true)//对于320*320单独算尺寸
                 {
-                    Bitmap bitmapBK = new System.Drawing.Bitmap(QuHuaYunLanTimerVal,QuHuaYunLanTimerVal);
+                    Bitmap bitmapBK = new System.Drawing.Bitmap(320, 320);
                     Graphics graphicsBK = System.Drawing.Graphics.FromImage(bitmapBK);
                     graphicsBK.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                     System.Drawing.SolidBrush myBrush = new SolidBrush(System.Drawing.Color.Black);
@@ -187,18 +185,18 @@ namespace GalvoTec.GALDEVEL
                     int ah = 0;
                     int w, h;
                     // The frame is scaled to fit the square and centered on black. For example,
-                    // with a 600x300 GIF on the 480 screen, w=480, h=240 and ah=(480-240)/2=120.
+                    // with a 600x300 GIF on the 320 screen, w=320, h=160 and ah=(320-160)/2=80.
                     if (gifImage.Width > gifImage.Height)
                     {
-                        w = QuHuaYunLanTimerVal;
-                        h = (gifImage.Height * QuHuaYunLanTimerVal) / gifImage.Width;
-                        ah = ah + (QuHuaYunLanTimerVal - h) / 2;
+                        w = 320;
+                        h = (gifImage.Height * 320) / gifImage.Width;
+                        ah = ah + (320 - h) / 2;
                     }
                     else
                     {
-                        h = QuHuaYunLanTimerVal;
-                        w = (gifImage.Width * QuHuaYunLanTimerVal) / gifImage.Height;
-                        aw = aw + (QuHuaYunLanTimerVal - w) / 2;
+                        h = 320;
+                        w = (gifImage.Width * 320) / gifImage.Height;
+                        aw = aw + (320 - w) / 2;
                     }
                     graphicsBK.DrawImage(gifImage, aw, ah, w, h);
                     graphicsBK.Dispose();
@@ -236,7 +234,7 @@ namespace GalvoTec.GALDEVEL
                 }
                 else if (directionB == 0 || directionB == 180)//320*240屏幕的尺寸
                 {
-                    Bitmap bitmapBK = new Bitmap(QuHuaYunLanTimerVal, 240);
+                    Bitmap bitmapBK = new Bitmap(320, 240);
                     Graphics graphicsBK = Graphics.FromImage(bitmapBK);
                     graphicsBK.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                     SolidBrush myBrush = new SolidBrush(System.Drawing.Color.Black);
@@ -246,11 +244,11 @@ namespace GalvoTec.GALDEVEL
                     int w, h;
                     // Width*0.75 > Height means the GIF is wider than 4:3, so it fits to width and
                     // is centered vertically in 240. For example, a 200x300 GIF takes the else
-                    // branch: h=240, w=160, aw=(QuHuaYunLanTimerVal-160)/2.
+                    // branch: h=240, w=160, aw=(320-160)/2.
                     if (gifImage.Width * 0.75 > gifImage.Height)
                     {
-                        w = QuHuaYunLanTimerVal;
-                        h = (gifImage.Height * QuHuaYunLanTimerVal) / gifImage.Width;
+                        w = 320;
+                        h = (gifImage.Height * 320) / gifImage.Width;
                         // ah uses 240 rather than the canvas width, because the canvas height here
                         // is 240.
                         ah = ah + (240 - h) / 2;
@@ -259,7 +257,7 @@ namespace GalvoTec.GALDEVEL
                     {
                         h = 240;
                         w = (gifImage.Width * 240) / gifImage.Height;
-                        aw = aw + (QuHuaYunLanTimerVal - w) / 2;
+                        aw = aw + (320 - w) / 2;
                     }
                     graphicsBK.DrawImage(gifImage, aw, ah, w, h);
                     graphicsBK.Dispose();
@@ -268,7 +266,7 @@ namespace GalvoTec.GALDEVEL
                 }
                 else//横屏服务器，320*240，进行了旋转处理，再转回来的大小
                 {
-                    Bitmap bitmapBK = new Bitmap(240, QuHuaYunLanTimerVal);
+                    Bitmap bitmapBK = new Bitmap(240, 320);
                     Graphics graphicsBK = Graphics.FromImage(bitmapBK);
                     graphicsBK.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                     SolidBrush myBrush = new SolidBrush(System.Drawing.Color.Black);
@@ -280,15 +278,15 @@ namespace GalvoTec.GALDEVEL
                     // frame.
                     if (gifImage.Height * 0.75 > gifImage.Width)
                     {
-                        h = QuHuaYunLanTimerVal;
-                        w = (gifImage.Width * QuHuaYunLanTimerVal) / gifImage.Height;
+                        h = 320;
+                        w = (gifImage.Width * 320) / gifImage.Height;
                         aw = aw + (240 - w) / 2;
                     }
                     else
                     {
                         w = 240;
                         h = (gifImage.Height * 240) / gifImage.Width;
-                        ah = ah + (QuHuaYunLanTimerVal - h) / 2;
+                        ah = ah + (320 - h) / 2;
                     }
                     graphicsBK.DrawImage(gifImage, aw, ah, w, h);
                     graphicsBK.Dispose();

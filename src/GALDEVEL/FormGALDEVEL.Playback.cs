@@ -271,11 +271,11 @@ namespace GalvoTec.GALDEVEL
         /// </summary>
         private static int GifFrameDelay(Bitmap gif, int index)
         {
-            byte[] delays = gif.GetPropertyItem(GIF_DELAYS_ARRAY_VAL).Value;
+            byte[] delays = gif.GetPropertyItem(PropertyTagFrameDelay).Value;
             if (delays.Length >= (index + 1) * 4)
                 return BitConverter.ToInt32(delays, index * 4);
             gif.SelectActiveFrame(FrameDimension.Time, index);
-            return BitConverter.ToInt32(gif.GetPropertyItem(GIF_DELAYS_ARRAY_VAL).Value, 0);
+            return BitConverter.ToInt32(gif.GetPropertyItem(PropertyTagFrameDelay).Value, 0);
         }
     }
 }

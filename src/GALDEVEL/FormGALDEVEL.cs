@@ -55,9 +55,9 @@ namespace GalvoTec.GALDEVEL
 
         static readonly string GifDirectory0 = @"Data/USBLCD/Theme";
         /// <summary>
-        /// This is 576 * 36 = 20736.
+        /// The GDI+ image property that holds a GIF's frame delays.
         /// </summary>
-        const int GIF_DELAYS_ARRAY_VAL = (576 * 36);
+        const int PropertyTagFrameDelay = 0x5100;
         const Byte GifDownload = (Byte)1;
         const Byte GifNotDownload = (Byte)0;
 
@@ -434,9 +434,8 @@ namespace GalvoTec.GALDEVEL
 
             if (this.is320x320)
             {
-                // 320 is used here as the window size, making the screenshot form square to match
-                // the 320x320 panel.
-                this.formJP.Width = this.formJP.Height = QuHuaYunLanTimerVal;
+                // The screenshot form is made square to match the 320x320 panel.
+                this.formJP.Width = this.formJP.Height = 320;
 
                 ThemeML = @"320320/";
             }
