@@ -16,32 +16,32 @@ namespace GalvoTec.GALDEVEL
 	{
 		private void ThemeLocal(int cmd, object info, object data, object data1)
 		{
-			ArrayList arrayList = new ArrayList();
+			ArrayList names = new ArrayList();
 			switch (cmd)
 			{
 				case 0:
 					for (int i = 0; i < this.themeArray.Count; i++)
 					{
-						arrayList.Add(this.themeArray[i]);
+						names.Add(this.themeArray[i]);
 					}
-					this.ucThemeLocal1.SetThemeLocal(arrayList, this.GifDirectory + this.ThemeML, "Theme.zt", 220);
-					arrayList.Clear();
+					this.ucThemeLocal1.SetThemeLocal(names, this.GifDirectory + this.ThemeML, "Theme.zt", USB_PACKED_Head);
+					names.Clear();
 					break;
 				case 1:
 					for (int i = 0; i < 8; i++)
 					{
-						arrayList.Add(this.themeArray[i]);
+						names.Add(this.themeArray[i]);
 					}
-					this.ucThemeLocal1.SetThemeLocal(arrayList, this.GifDirectory + this.ThemeML, "Theme.zt", 220);
-					arrayList.Clear();
+					this.ucThemeLocal1.SetThemeLocal(names, this.GifDirectory + this.ThemeML, "Theme.zt", USB_PACKED_Head);
+					names.Clear();
 					break;
 				case 2:
 					for (int i = 8; i < this.themeArray.Count; i++)
 					{
-						arrayList.Add(this.themeArray[i]);
+						names.Add(this.themeArray[i]);
 					}
-					this.ucThemeLocal1.SetThemeLocal(arrayList, this.GifDirectory + this.ThemeML, "Theme.zt", 220);
-					arrayList.Clear();
+					this.ucThemeLocal1.SetThemeLocal(names, this.GifDirectory + this.ThemeML, "Theme.zt", USB_PACKED_Head);
+					names.Clear();
 					break;
 				case 16:
 					this.myTheme = (int)info + (int)data * 10;
@@ -103,7 +103,7 @@ namespace GalvoTec.GALDEVEL
 						string path = this.GifDirectory + this.ThemeML + "Theme1.dc";
 						FileStream fileStream = new FileStream(path, FileMode.OpenOrCreate);
 						BinaryWriter binaryWriter = new BinaryWriter(fileStream);
-						binaryWriter.Write((byte)220);
+						binaryWriter.Write(USB_PACKED_Head);
 						binaryWriter.Write(this.ucThemeLocal1.isLunbo);
 						binaryWriter.Write(this.ucThemeLocal1.myLunBoTimer);
 						binaryWriter.Write(this.ucThemeLocal1.lunBoCount);
@@ -125,7 +125,6 @@ namespace GalvoTec.GALDEVEL
 
 		private string[] GetFileList()
 		{
-			string[] result;
 			try
 			{
 				StringBuilder stringBuilder = new StringBuilder();
@@ -159,16 +158,12 @@ namespace GalvoTec.GALDEVEL
 				stringBuilder.Remove(stringBuilder.ToString().LastIndexOf('\n'), 1);
 				streamReader.Close();
 				response.Close();
-				result = stringBuilder.ToString().Split(new char[]
-				{
-					'\n'
-				});
+				return stringBuilder.ToString().Split('\n');
 			}
 			catch
 			{
-				result = null;
+				return null;
 			}
-			return result;
 		}
 
 		private static bool IsPlainFileName(string name)
@@ -213,7 +208,7 @@ namespace GalvoTec.GALDEVEL
 			this.labelZXCG.Text = "working";
 		}
 
-		private bool CheakWebFile(int mode, ArrayList imageArray, ArrayList nameArray)
+		private bool CheckWebFile(int mode, ArrayList imageArray, ArrayList nameArray)
 		{
 			string[] fileList = this.GetFileList();
 			if (fileList == null)
@@ -550,60 +545,60 @@ namespace GalvoTec.GALDEVEL
 
 		private void ThemeWeb(int cmd, object info, object data, object data1)
 		{
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
+			ArrayList images = new ArrayList();
+			ArrayList names = new ArrayList();
 			if (cmd >= 0 && cmd <= 6)
 			{
-				if (this.CheakWebFile(cmd, arrayList, arrayList2))
+				if (this.CheckWebFile(cmd, images, names))
 				{
-					this.ucThemeWeb1.SetThemeWeb(arrayList, arrayList2);
+					this.ucThemeWeb1.SetThemeWeb(images, names);
 				}
-				arrayList.Clear();
-				arrayList2.Clear();
+				images.Clear();
+				names.Clear();
 			}
 			else if (cmd == 16)
 			{
-				string text2 = (string)info + ".gif";
-				string text3;
+				string gifName = (string)info + ".gif";
+				string gifPath;
 				if (this.is320x320)
 				{
-					this.DownLoadFile(this.GifFtpDir320320, Application.StartupPath + "/Data/USBLCD/Web/320320/", text2);
-					text3 = Application.StartupPath + "/Data/USBLCD/Web/320320/0.gif";
-					if (File.Exists(text3))
+					this.DownLoadFile(this.GifFtpDir320320, Application.StartupPath + "/Data/USBLCD/Web/320320/", gifName);
+					gifPath = Application.StartupPath + "/Data/USBLCD/Web/320320/0.gif";
+					if (File.Exists(gifPath))
 					{
-						File.Delete(text3);
+						File.Delete(gifPath);
 					}
-					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320320/" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320320/" + gifName, gifPath);
 				}
 				else if (this.is480x480)
 				{
-					this.DownLoadFile(this.GifFtpDir480480, Application.StartupPath + "/Data/USBLCD/Web/480480/", text2);
-					text3 = Application.StartupPath + "/Data/USBLCD/Web/480480/0.gif";
-					if (File.Exists(text3))
+					this.DownLoadFile(this.GifFtpDir480480, Application.StartupPath + "/Data/USBLCD/Web/480480/", gifName);
+					gifPath = Application.StartupPath + "/Data/USBLCD/Web/480480/0.gif";
+					if (File.Exists(gifPath))
 					{
-						File.Delete(text3);
+						File.Delete(gifPath);
 					}
-					File.Move(Application.StartupPath + "/Data/USBLCD/Web/480480/" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/480480/" + gifName, gifPath);
 				}
 				else if (this.directionB == 0 || this.directionB == 180)
 				{
-					this.DownLoadFile(this.GifFtpDir320240, Application.StartupPath + "/Data/USBLCD/Web/320240/", text2);
-					text3 = Application.StartupPath + "/Data/USBLCD/Web/320240/0.gif";
-					if (File.Exists(text3))
+					this.DownLoadFile(this.GifFtpDir320240, Application.StartupPath + "/Data/USBLCD/Web/320240/", gifName);
+					gifPath = Application.StartupPath + "/Data/USBLCD/Web/320240/0.gif";
+					if (File.Exists(gifPath))
 					{
-						File.Delete(text3);
+						File.Delete(gifPath);
 					}
-					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320240/" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/320240/" + gifName, gifPath);
 				}
 				else
 				{
-					this.DownLoadFile(this.GifFtpDir240320, Application.StartupPath + "/Data/USBLCD/Web/240320/", text2);
-					text3 = Application.StartupPath + "/Data/USBLCD/Web/240320/0.gif";
-					if (File.Exists(text3))
+					this.DownLoadFile(this.GifFtpDir240320, Application.StartupPath + "/Data/USBLCD/Web/240320/", gifName);
+					gifPath = Application.StartupPath + "/Data/USBLCD/Web/240320/0.gif";
+					if (File.Exists(gifPath))
 					{
-						File.Delete(text3);
+						File.Delete(gifPath);
 					}
-					File.Move(Application.StartupPath + "/Data/USBLCD/Web/240320/" + text2, text3);
+					File.Move(Application.StartupPath + "/Data/USBLCD/Web/240320/" + gifName, gifPath);
 				}
 				this.labelZXCG.Text = "正在载入动画";
 				this.labelZXCG.Show();
@@ -619,7 +614,7 @@ namespace GalvoTec.GALDEVEL
 				this.imagePicture = null;
 				this.myUISubMode = 0;
 				this.buttonMS_Mode();
-				this.My_Gif_Generate_Event(text3);
+				this.My_Gif_Generate_Event(gifPath);
 				this.ImageCount = 0;
 				this.gifCount = 0;
 				this.isGifMode = true;
@@ -676,7 +671,6 @@ namespace GalvoTec.GALDEVEL
 
 		private string[] GetFileListMB()
 		{
-			string[] result;
 			try
 			{
 				StringBuilder stringBuilder = new StringBuilder();
@@ -710,19 +704,15 @@ namespace GalvoTec.GALDEVEL
 				stringBuilder.Remove(stringBuilder.ToString().LastIndexOf('\n'), 1);
 				streamReader.Close();
 				response.Close();
-				result = stringBuilder.ToString().Split(new char[]
-				{
-					'\n'
-				});
+				return stringBuilder.ToString().Split('\n');
 			}
 			catch
 			{
-				result = null;
+				return null;
 			}
-			return result;
 		}
 
-		private bool CheakMaskFile(int mode, ArrayList imageArray, ArrayList nameArray)
+		private bool CheckMaskFile(int mode, ArrayList imageArray, ArrayList nameArray)
 		{
 			string[] fileListMB = this.GetFileListMB();
 			if (fileListMB == null)
@@ -891,37 +881,37 @@ namespace GalvoTec.GALDEVEL
 
 		private void ThemeMask(int cmd, object info, object data, object data1)
 		{
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
+			ArrayList images = new ArrayList();
+			ArrayList names = new ArrayList();
 			switch (cmd)
 			{
 				case 0:
-					if (this.CheakMaskFile(cmd, arrayList, arrayList2))
+					if (this.CheckMaskFile(cmd, images, names))
 					{
-						this.ucThemeMask1.SetThemeMask(arrayList, arrayList2);
+						this.ucThemeMask1.SetThemeMask(images, names);
 					}
-					arrayList.Clear();
-					arrayList2.Clear();
+					images.Clear();
+					names.Clear();
 					break;
 				case 16:
 					{
-						string text = (string)info + ".png";
+						string pngName = (string)info + ".png";
 						Bitmap bitmap;
 						if (this.is320x320)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320320/" + pngName);
 						}
 						else if (this.is480x480)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB480480/" + pngName);
 						}
 						else if (this.directionB == 0 || this.directionB == 180)
 						{
-							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB320240/" + pngName);
 						}
 						else
 						{
-							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + text);
+							bitmap = new Bitmap(Application.StartupPath + "/Data/USBLCD/Web/MB240320/" + pngName);
 						}
 						bitmap.Save(this.GifDirectory + "/01.png");
 						byte[] bytes = this.BitmapToByte(bitmap);
