@@ -43,25 +43,25 @@ namespace GalvoTec.GALDEVEL
                     // The header is four bytes, each 220. A mismatch closes the file and returns
                     // before any current state is cleared, so a foreign file leaves the preview as
                     // it was.
-                    if (reader.ReadByte() != 220)
+                    if (reader.ReadByte() != USB_PACKED_Head)
                     {
                         reader.Close(); reader.Dispose();
                         fileStream.Close(); fileStream.Dispose();
                         return;
                     }
-                    if (reader.ReadByte() != 220)
+                    if (reader.ReadByte() != USB_PACKED_Head)
                     {
                         reader.Close(); reader.Dispose();
                         fileStream.Close(); fileStream.Dispose();
                         return;
                     }
-                    if (reader.ReadByte() != 220)
+                    if (reader.ReadByte() != USB_PACKED_Head)
                     {
                         reader.Close(); reader.Dispose();
                         fileStream.Close(); fileStream.Dispose();
                         return;
                     }
-                    if (reader.ReadByte() != 220)
+                    if (reader.ReadByte() != USB_PACKED_Head)
                     {
                         reader.Close(); reader.Dispose();
                         fileStream.Close(); fileStream.Dispose();
@@ -78,8 +78,8 @@ namespace GalvoTec.GALDEVEL
                     // read, so imageArray only ever holds frames of the theme now loading.
                     for (int i = 0; i < imageArray.Count; i++)
                     {
-                        Bitmap bitmap2 = (Bitmap)imageArray[i];
-                        bitmap2.Dispose();
+                        Bitmap oldFrame = (Bitmap)imageArray[i];
+                        oldFrame.Dispose();
                     }
                     imageArray.Clear();
                     if (imagePicture != null) imagePicture.Dispose();
@@ -108,212 +108,212 @@ namespace GalvoTec.GALDEVEL
                     this.ucScreenImageBK1.ucScreenImage1.SetDrawTextSelf(myText);
                     this.ucScreenImageBK1.ucScreenImage1.SetSelfText(this.ucThemeSetting1.ucDingYiWenBen1.textBox.Text);
 
-                    String strZT = reader.ReadString();
-                    Single intZT = reader.ReadSingle();
-                    byte b0 = reader.ReadByte();
-                    byte b1 = reader.ReadByte();
-                    byte b2 = reader.ReadByte();
+                    String fontText = reader.ReadString();
+                    Single fontSize = reader.ReadSingle();
+                    byte fontStyle = reader.ReadByte();
+                    byte fontUnit = reader.ReadByte();
+                    byte fontCharSet = reader.ReadByte();
                     // Each font record is the family name, the size as a Single, then three bytes
                     // for style, unit and GDI character set, followed by four colour bytes. The
                     // colour bytes are passed to Color.FromArgb in the order they are stored.
-                    Font fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    byte r = reader.ReadByte();
-                    byte g = reader.ReadByte();
-                    byte bb = reader.ReadByte();
-                    byte a = reader.ReadByte();
-                    Color myColor1 = Color.FromArgb(r, g, bb, a);
-                    this.ucThemeSetting1.ucDingYiWenBen1.labelFont.Text = fontName1.Name;
+                    Font font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    byte colorA = reader.ReadByte();
+                    byte colorR = reader.ReadByte();
+                    byte colorG = reader.ReadByte();
+                    byte colorB = reader.ReadByte();
+                    Color color = Color.FromArgb(colorA, colorR, colorG, colorB);
+                    this.ucThemeSetting1.ucDingYiWenBen1.labelFont.Text = font.Name;
                     // The size label shows the rounded point size. Math.Round uses banker's
                     // rounding by default, so 10.5 shows "10" and 11.5 shows "12".
-                    this.ucThemeSetting1.ucDingYiWenBen1.labelSize.Text = Math.Round(fontName1.Size, 0).ToString();
-                    this.ucScreenImageBK1.ucScreenImage1.fontName = fontName1;
-                    myFont0 = fontName1;
-                    this.ucThemeSetting1.ucDingYiWenBen1.labelColor.BackColor = myColor1;
-                    this.ucScreenImageBK1.ucScreenImage1.fontNameBrush.Color = myColor1;
-                    myColor0 = myColor1;          
+                    this.ucThemeSetting1.ucDingYiWenBen1.labelSize.Text = Math.Round(font.Size, 0).ToString();
+                    this.ucScreenImageBK1.ucScreenImage1.fontName = font;
+                    myFont0 = font;
+                    this.ucThemeSetting1.ucDingYiWenBen1.labelColor.BackColor = color;
+                    this.ucScreenImageBK1.ucScreenImage1.fontNameBrush.Color = color;
+                    myColor0 = color;          
 
                     // The next twelve records share the font/colour layout above. They are stored
                     // in pairs (10, 11, 20, 21 … 60, 61), and only the variables are set here. The
                     // preview takes them in the calls that follow.
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont10 = fontName1;
-                    myColor10 = myColor1;
+                    myFont10 = font;
+                    myColor10 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont11 = fontName1;
-                    myColor11 = myColor1;
+                    myFont11 = font;
+                    myColor11 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont20 = fontName1;
-                    myColor20 = myColor1;
+                    myFont20 = font;
+                    myColor20 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont21 = fontName1;
-                    myColor21 = myColor1;
+                    myFont21 = font;
+                    myColor21 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                    
-                    myFont30 = fontName1;
-                    myColor30 = myColor1;
+                    myFont30 = font;
+                    myColor30 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                   
-                    myFont31 = fontName1;
-                    myColor31 = myColor1;
+                    myFont31 = font;
+                    myColor31 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont40 = fontName1;
-                    myColor40 = myColor1;
+                    myFont40 = font;
+                    myColor40 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                    
-                    myFont41 = fontName1;
-                    myColor41 = myColor1;
+                    myFont41 = font;
+                    myColor41 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont50 = fontName1;
-                    myColor50 = myColor1;
+                    myFont50 = font;
+                    myColor50 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont51 = fontName1;
-                    myColor51 = myColor1;
+                    myFont51 = font;
+                    myColor51 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont60 = fontName1;
-                    myColor60 = myColor1;
+                    myFont60 = font;
+                    myColor60 = color;
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
                     
-                    myFont61 = fontName1;
-                    myColor61 = myColor1;
+                    myFont61 = font;
+                    myColor61 = color;
 
                     // Runs after all twelve font/colour pairs and the six toggles have been read,
                     // because both calls work from those fields.
@@ -423,32 +423,32 @@ namespace GalvoTec.GALDEVEL
                     this.ucScreenImageBK1.ucScreenImage1.XvalSFM = reader.ReadInt32();
                     this.ucScreenImageBK1.ucScreenImage1.YvalSFM = reader.ReadInt32();
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
-                    myFontNyr = fontName1;
-                    myColorNyr = myColor1;
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
-                    myFontSfm = fontName1;
-                    myColorSfm = myColor1;
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
+                    myFontNyr = font;
+                    myColorNyr = color;
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
+                    myFontSfm = font;
+                    myColorSfm = color;
 
                     this.ucThemeSetting1.ucShiJianXianShi1.labelNFont.Text = myFontNyr.Name;
                     this.ucThemeSetting1.ucShiJianXianShi1.labelNSize.Text = Math.Round(myFontNyr.Size, 0).ToString();
@@ -469,20 +469,20 @@ namespace GalvoTec.GALDEVEL
                     this.ucScreenImageBK1.ucScreenImage1.XvalXQ = reader.ReadInt32();
                     this.ucScreenImageBK1.ucScreenImage1.YvalXQ = reader.ReadInt32();
 
-                    strZT = reader.ReadString();
-                    intZT = reader.ReadSingle();
-                    b0 = reader.ReadByte();
-                    b1 = reader.ReadByte();
-                    b2 = reader.ReadByte();
-                    fontName1 = new Font(strZT, intZT, (FontStyle)b0, (GraphicsUnit)b1, b2);
-                    r = reader.ReadByte();
-                    g = reader.ReadByte();
-                    bb = reader.ReadByte();
-                    a = reader.ReadByte();
-                    myColor1 = Color.FromArgb(r, g, bb, a);
+                    fontText = reader.ReadString();
+                    fontSize = reader.ReadSingle();
+                    fontStyle = reader.ReadByte();
+                    fontUnit = reader.ReadByte();
+                    fontCharSet = reader.ReadByte();
+                    font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+                    colorA = reader.ReadByte();
+                    colorR = reader.ReadByte();
+                    colorG = reader.ReadByte();
+                    colorB = reader.ReadByte();
+                    color = Color.FromArgb(colorA, colorR, colorG, colorB);
 
-                    myFontXq = fontName1;
-                    myColorXq = myColor1;
+                    myFontXq = font;
+                    myColorXq = color;
 
                     this.ucThemeSetting1.ucShiJianXianShi1.labelXQFont.Text = myFontXq.Name;
                     this.ucThemeSetting1.ucShiJianXianShi1.labelXQSize.Text = Math.Round(myFontXq.Size, 0).ToString();

@@ -79,8 +79,7 @@ namespace GalvoTec.GALDEVEL
 				// below, and the previous theme's settings stay in place. An empty file, which
 				// OpenOrCreate makes when config1.dc is missing, throws EndOfStreamException here,
 				// and the empty catch swallows it.
-				byte MyNum01 = Br1.ReadByte();
-				if (MyNum01 == 220)
+				if (Br1.ReadByte() == USB_PACKED_Head)
 				{
 
 					// The read order below is the file format itself. Each read must match the
@@ -123,192 +122,192 @@ namespace GalvoTec.GALDEVEL
 					// A Font constructor that throws on a bad stored value lands in the empty
 					// catch. Every field after it keeps its old value, while the ones already read
 					// stay applied.
-					Font font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					Font font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
 
-					byte color1R = Br1.ReadByte();
-					byte color1G = Br1.ReadByte();
-					byte color1B = Br1.ReadByte();
-					byte color1A = Br1.ReadByte();
+					byte colorA = Br1.ReadByte();
+					byte colorR = Br1.ReadByte();
+					byte colorG = Br1.ReadByte();
+					byte colorB = Br1.ReadByte();
 					// The four bytes go to Color.FromArgb in the order they are read. Whatever
 					// writes the file must put them in the same positions.
-					Color color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
+					Color color = Color.FromArgb(colorA, colorR, colorG, colorB);
 
-					ucThemeSetting1.ucDingYiWenBen1.labelFont.Text = font1.Name;
-					ucThemeSetting1.ucDingYiWenBen1.labelSize.Text = Math.Round((double)font1.Size).ToString();
-					ucScreenImageBK1.ucScreenImage1.fontName = font1;
-					myFont0 = font1;
+					ucThemeSetting1.ucDingYiWenBen1.labelFont.Text = font.Name;
+					ucThemeSetting1.ucDingYiWenBen1.labelSize.Text = Math.Round(font.Size).ToString();
+					ucScreenImageBK1.ucScreenImage1.fontName = font;
+					myFont0 = font;
 
-					ucThemeSetting1.ucDingYiWenBen1.labelColor.BackColor = color2;
-					ucScreenImageBK1.ucScreenImage1.fontNameBrush.Color = color2;
-					myColor0 = color2;
-
-					fontText = Br1.ReadString();
-					fontSize = Br1.ReadSingle();
-					fontStyle = Br1.ReadByte();
-					fontUnit = Br1.ReadByte();
-					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont10 = font1;
-					myColor10 = color2;
+					ucThemeSetting1.ucDingYiWenBen1.labelColor.BackColor = color;
+					ucScreenImageBK1.ucScreenImage1.fontNameBrush.Color = color;
+					myColor0 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont11 = font1;
-					myColor11 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont10 = font;
+					myColor10 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont20 = font1;
-					myColor20 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont11 = font;
+					myColor11 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont21 = font1;
-					myColor21 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont20 = font;
+					myColor20 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont30 = font1;
-					myColor30 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont21 = font;
+					myColor21 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont31 = font1;
-					myColor31 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont30 = font;
+					myColor30 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont40 = font1;
-					myColor40 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont31 = font;
+					myColor31 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont41 = font1;
-					myColor41 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont40 = font;
+					myColor40 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont50 = font1;
-					myColor50 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont41 = font;
+					myColor41 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont51 = font1;
-					myColor51 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont50 = font;
+					myColor50 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont60 = font1;
-					myColor60 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont51 = font;
+					myColor51 = color;
 
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFont61 = font1;
-					myColor61 = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont60 = font;
+					myColor60 = color;
+
+					fontText = Br1.ReadString();
+					fontSize = Br1.ReadSingle();
+					fontStyle = Br1.ReadByte();
+					fontUnit = Br1.ReadByte();
+					fontCharSet = Br1.ReadByte();
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFont61 = font;
+					myColor61 = color;
 
 					// These two calls run only after all twelve system-reading font records are
 					// assigned, so they see the new fonts rather than the previous theme's.
@@ -422,27 +421,27 @@ namespace GalvoTec.GALDEVEL
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFontNyr = font1;
-					myColorNyr = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFontNyr = font;
+					myColorNyr = color;
 					fontText = Br1.ReadString();
 					fontSize = Br1.ReadSingle();
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFontSfm = font1;
-					myColorSfm = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFontSfm = font;
+					myColorSfm = color;
 					ucThemeSetting1.ucShiJianXianShi1.labelNFont.Text = myFontNyr.Name;
 					ucThemeSetting1.ucShiJianXianShi1.labelNSize.Text = Math.Round((double)myFontNyr.Size).ToString();
 					ucScreenImageBK1.ucScreenImage1.fontNumberNYR = myFontNyr;
@@ -470,14 +469,14 @@ namespace GalvoTec.GALDEVEL
 					fontStyle = Br1.ReadByte();
 					fontUnit = Br1.ReadByte();
 					fontCharSet = Br1.ReadByte();
-					font1 = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
-					color1R = Br1.ReadByte();
-					color1G = Br1.ReadByte();
-					color1B = Br1.ReadByte();
-					color1A = Br1.ReadByte();
-					color2 = Color.FromArgb(color1R, color1G, color1B, color1A);
-					myFontXq = font1;
-					myColorXq = color2;
+					font = new Font(fontText, fontSize, (FontStyle)fontStyle, (GraphicsUnit)fontUnit, fontCharSet);
+					colorA = Br1.ReadByte();
+					colorR = Br1.ReadByte();
+					colorG = Br1.ReadByte();
+					colorB = Br1.ReadByte();
+					color = Color.FromArgb(colorA, colorR, colorG, colorB);
+					myFontXq = font;
+					myColorXq = color;
 					ucThemeSetting1.ucShiJianXianShi1.labelXQFont.Text = myFontXq.Name;
 					ucThemeSetting1.ucShiJianXianShi1.labelXQSize.Text = Math.Round((double)myFontXq.Size).ToString();
 					ucScreenImageBK1.ucScreenImage1.fontNumberXQ = myFontXq;
@@ -586,24 +585,23 @@ namespace GalvoTec.GALDEVEL
 
 				try
 				{
-					byte MyNum01 = Br1.ReadByte();
-					if (MyNum01 == 220)
+					if (Br1.ReadByte() == USB_PACKED_Head)
 					{
 						// Layout: a frame count N, then N delay ints, then N length-prefixed byte
 						// blocks. With N = 2 that is 2, d0, d1, len0, bytes0, len1, bytes1.
 						// gifDelays gets its full length before any frame is read. If the stream
 						// ends partway, imageArray holds only the frames read so far, so its count
 						// can be smaller than gifDelays.Length.
-						int num1 = Br1.ReadInt32();
-						this.gifDelays = new int[num1];
-						for (int i = 0; i < num1; i++)
+						int frameCount = Br1.ReadInt32();
+						this.gifDelays = new int[frameCount];
+						for (int i = 0; i < frameCount; i++)
 						{
 							this.gifDelays[i] = Br1.ReadInt32();
 						}
-						for (int i = 0; i < num1; i++)
+						for (int i = 0; i < frameCount; i++)
 						{
-							int num2 = Br1.ReadInt32();
-							this.imageArray.Add(ByteToBitmap(Br1.ReadBytes(num2)));
+							int length = Br1.ReadInt32();
+							this.imageArray.Add(ByteToBitmap(Br1.ReadBytes(length)));
 						}
 					}
 
