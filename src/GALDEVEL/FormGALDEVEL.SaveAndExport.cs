@@ -13,17 +13,16 @@ namespace GalvoTec.GALDEVEL
 			// untouched.
 			if (this.ucThemeLocal1.isLunbo)
 			{
-				MessageBox.Show(FormGALDEVEL.LunBoTiShi);
+				MessageBox.Show(LunBoTiShi);
 				return;
 			}
 			// The name becomes a folder under the theme folder: an empty name, or one with a
 			// separator or of "." or "..", would put that folder elsewhere and is refused.
-			if (!FormGALDEVEL.IsPlainFileName(this.textBoxCMM.Text))
+			if (!IsPlainFileName(this.textBoxCMM.Text))
 			{
 				// A yuyan value of 1 selects the Chinese message; any other value gets the English
 				// one.
-				bool flag = Form1.yuyan == 1;
-				if (flag)
+				if (Form1.yuyan == 1)
 				{
 					MessageBox.Show("主题名称不能为空！");
 				}
@@ -40,13 +39,11 @@ namespace GalvoTec.GALDEVEL
 			{
 				// Names are compared exactly and case-sensitively, so "Abc" and "abc" are two
 				// separate themes.
-				bool flag2 = this.textBoxCMM.Text.Equals(this.themeArray[i]);
-				if (flag2)
+				if (this.textBoxCMM.Text.Equals(this.themeArray[i]))
 				{
 					// Entries 0 to 7 of themeArray are the default themes. A user theme with one
 					// of those names is rejected, so a default theme is never overwritten.
-					bool flag3 = i < 8;
-					if (flag3)
+					if (i < 8)
 					{
 						MessageBox.Show("用户主题名称不能与默认主题重复！");
 						return;
@@ -56,8 +53,7 @@ namespace GalvoTec.GALDEVEL
 					break;
 				}
 			}
-			bool flag4 = this.myThemeT == -1;
-			if (flag4)
+			if (this.myThemeT == -1)
 			{
 				// A new name is appended, so its index is always the last one in the list.
 				this.themeArray.Add(this.textBoxCMM.Text);
@@ -65,8 +61,7 @@ namespace GalvoTec.GALDEVEL
 			}
 			// isToTimer is cleared before the long file work below starts.
 			this.isToTimer = false;
-			bool flag5 = Form1.yuyan == 1;
-			if (flag5)
+			if (Form1.yuyan == 1)
 			{
 				this.labelZXCG.Text = "执行中";
 			}
@@ -86,14 +81,12 @@ namespace GalvoTec.GALDEVEL
 			// image is released here so the folder delete and the copy below are not blocked by an
 			// open handle.
 			this.ucScreenImageBK1.ucScreenImage1.bitmapBGK = null;
-			bool flag6 = this.imagePicture != null;
-			if (flag6)
+			if (this.imagePicture != null)
 			{
 				this.imagePicture.Dispose();
 			}
 			this.imagePicture = null;
-			bool flag7 = this.ucScreenImageBK1.ucScreenImage1.bitmapMB != null;
-			if (flag7)
+			if (this.ucScreenImageBK1.ucScreenImage1.bitmapMB != null)
 			{
 				this.ucScreenImageBK1.ucScreenImage1.bitmapMB.Dispose();
 			}
@@ -109,8 +102,7 @@ namespace GalvoTec.GALDEVEL
 			// The theme name is used directly as a folder name under GifDirectory + ThemeML. Any
 			// existing folder is deleted with its contents, so a re-save starts from an empty
 			// folder.
-			bool flag8 = Directory.Exists(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme]);
-			if (flag8)
+			if (Directory.Exists(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme]))
 			{
 				Directory.Delete(this.GifDirectory + this.ThemeML + (string)this.themeArray[this.myTheme], true);
 			}
@@ -126,7 +118,7 @@ namespace GalvoTec.GALDEVEL
 			// The stored theme starts with a single byte 220. The exported file written in
 			// buttonDaoChu_Click starts with four such bytes instead. After that leading marker,
 			// both files use the same field sequence.
-			binaryWriter.Write((byte)220);
+			binaryWriter.Write(USB_PACKED_Head);
 			binaryWriter.Write(this.myTextMode);
 			binaryWriter.Write(this.myTextIndex);
 			// BinaryWriter writes each string as a 7-bit-encoded length followed by UTF-8 bytes. A
@@ -394,8 +386,7 @@ namespace GalvoTec.GALDEVEL
 		private void buttonDWXS_Set(bool bl)
 		{
 			this.myDanWei = bl;
-			bool flag = bl;
-			if (flag)
+			if (bl)
 			{
 				this.buttonDWXS.BackgroundImage = Properties.Resources.P点选框A;
 			}
@@ -410,8 +401,7 @@ namespace GalvoTec.GALDEVEL
 		/// </summary>
 		private void buttonDWXS_Click(object sender, EventArgs e)
 		{
-			bool flag = this.myDanWei;
-			if (flag)
+			if (this.myDanWei)
 			{
 				this.myDanWei = false;
 			}
@@ -429,8 +419,7 @@ namespace GalvoTec.GALDEVEL
 		/// </summary>
 		public void Set_M1_M6(int count, string name)
 		{
-			bool flag = this.isMyM1M6;
-			if (flag)
+			if (this.isMyM1M6)
 			{
 				this.isMyM1M6 = false;
 				switch (this.myM1M6)
@@ -490,10 +479,9 @@ namespace GalvoTec.GALDEVEL
 		private void buttonDaoChu_Click(object sender, EventArgs e)
 		{
 			// As with saving, export is refused while isLunbo is set.
-			bool isLunbo = this.ucThemeLocal1.isLunbo;
-			if (isLunbo)
+			if (this.ucThemeLocal1.isLunbo)
 			{
-				MessageBox.Show(FormGALDEVEL.LunBoTiShi);
+				MessageBox.Show(LunBoTiShi);
 			}
 			else
 			{
@@ -503,17 +491,16 @@ namespace GalvoTec.GALDEVEL
 				saveFileDialog.RestoreDirectory = true;
 				// The theme name in textBoxCMM is offered as the default file name.
 				saveFileDialog.FileName = this.textBoxCMM.Text;
-				bool flag = saveFileDialog.ShowDialog() == DialogResult.OK;
-				if (flag)
+				if (saveFileDialog.ShowDialog() == DialogResult.OK)
 				{
 					FileStream fileStream = new FileStream(saveFileDialog.FileName, FileMode.Create);
 					BinaryWriter binaryWriter = new BinaryWriter(fileStream);
 					// The export file starts with four 220 bytes, then the same field sequence
 					// that is written to config1.dc.
-					binaryWriter.Write((byte)220);
-					binaryWriter.Write((byte)220);
-					binaryWriter.Write((byte)220);
-					binaryWriter.Write((byte)220);
+					binaryWriter.Write(USB_PACKED_Head);
+					binaryWriter.Write(USB_PACKED_Head);
+					binaryWriter.Write(USB_PACKED_Head);
+					binaryWriter.Write(USB_PACKED_Head);
 					binaryWriter.Write(this.myTextMode);
 					binaryWriter.Write(this.myTextIndex);
 					binaryWriter.Write(this.myText);
@@ -755,8 +742,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					// The 01.png block is an Int32 byte length followed by the encoded bytes. A
 					// length of 0 means the image is absent.
-					bool flag2 = File.Exists(this.GifDirectory + "/01.png");
-					if (flag2)
+					if (File.Exists(this.GifDirectory + "/01.png"))
 					{
 						Bitmap bitmap = new Bitmap(this.GifDirectory + "/01.png");
 						byte[] value = this.BitmapToByte(bitmap);
@@ -770,8 +756,7 @@ namespace GalvoTec.GALDEVEL
 					}
 					// The second section always begins with an Int32 count. When 00.png exists, a
 					// count of 0 is written, followed by that single image as length and bytes.
-					bool flag3 = File.Exists(this.GifDirectory + "/00.png");
-					if (flag3)
+					if (File.Exists(this.GifDirectory + "/00.png"))
 					{
 						Bitmap bitmap2 = new Bitmap(this.GifDirectory + "/00.png");
 						byte[] value2 = this.BitmapToByte(bitmap2);
@@ -786,31 +771,29 @@ namespace GalvoTec.GALDEVEL
 						// creates an empty Theme.zt if none exists; the first ReadByte then
 						// throws, the exception is caught, and nothing is written for this
 						// section.
-						FileStream fileStream2 = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
-						BinaryReader binaryReader = new BinaryReader(fileStream2);
+						FileStream themeStream = new FileStream(this.GifDirectory + "/Theme.zt", FileMode.OpenOrCreate);
+						BinaryReader binaryReader = new BinaryReader(themeStream);
 						try
 						{
 							// The copy runs only when Theme.zt starts with byte 220. Any other
 							// first byte leaves the section empty.
-							byte b = binaryReader.ReadByte();
-							bool flag4 = b == 220;
-							if (flag4)
+							if (binaryReader.ReadByte() == USB_PACKED_Head)
 							{
 								// The Theme.zt layout is copied as is: a count, then that many
 								// Int32 values, then that many length-prefixed byte blocks.
 								// Example: a count of 2 gives 2, v1, v2, len1, bytes1, len2,
 								// bytes2.
-								int num = binaryReader.ReadInt32();
-								binaryWriter.Write(num);
-								for (int j = 0; j < num; j++)
+								int frameCount = binaryReader.ReadInt32();
+								binaryWriter.Write(frameCount);
+								for (int j = 0; j < frameCount; j++)
 								{
 									binaryWriter.Write(binaryReader.ReadInt32());
 								}
-								for (int k = 0; k < num; k++)
+								for (int k = 0; k < frameCount; k++)
 								{
-									int num2 = binaryReader.ReadInt32();
-									binaryWriter.Write(num2);
-									binaryWriter.Write(binaryReader.ReadBytes(num2));
+									int length = binaryReader.ReadInt32();
+									binaryWriter.Write(length);
+									binaryWriter.Write(binaryReader.ReadBytes(length));
 								}
 							}
 						}
@@ -819,8 +802,8 @@ namespace GalvoTec.GALDEVEL
 						}
 						binaryReader.Close();
 						binaryReader.Dispose();
-						fileStream2.Close();
-						fileStream2.Dispose();
+						themeStream.Close();
+						themeStream.Dispose();
 					}
 					// Closing the writer also closes the export stream. The separate stream calls
 					// that follow change nothing further.

@@ -26,7 +26,7 @@ namespace GalvoTec.GALDEVEL
                         // Background and theme modes exclude each other. Selecting one clears the
                         // other's display flag before buttonMS_Mode runs. myMode is 0 for the
                         // background and 16 for the theme.
-                        myUIMode = 1;
+                        myUIMode = MyUIMode_BeiJing;
                         myMode = 0;
                         myBjxs = (bool)info;
                         myTpxs = false;
@@ -36,7 +36,7 @@ namespace GalvoTec.GALDEVEL
                     break;
                 case 2://主题切换
                     {
-                        myUIMode = 2;
+                        myUIMode = MyUIMode_TouPing;
                         myMode = 16;
                         myTpxs = (bool)info;
                         myBjxs = false;
@@ -650,7 +650,7 @@ namespace GalvoTec.GALDEVEL
             // myTheme, then each name as a BinaryWriter string (a 7-bit encoded length prefix
             // followed by UTF-8 bytes). For example, two names give count bytes 02 00 00 00. Each
             // item in themeArray must be a string or the cast throws.
-            sw.Write((Byte)0XDC);//头
+            sw.Write(USB_PACKED_Head);//头
             sw.Write(themeArray.Count);//总数
             sw.Write(myTheme);//主题序号
             for (int i = 0; i < themeArray.Count; i++)
