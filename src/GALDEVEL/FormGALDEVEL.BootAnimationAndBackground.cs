@@ -253,8 +253,8 @@ namespace GalvoTec.GALDEVEL
       {
         if (!Directory.Exists(this.GifDirectory))
           return;
-        this.button_Click(false);
-        this.button_Click_Event(false);
+        this.SetThemeFile(false);
+        this.LoadTheme(false);
       }
       else
       {
@@ -562,8 +562,8 @@ namespace GalvoTec.GALDEVEL
         this.buttonMS_Mode();
         if (!Directory.Exists(this.GifDirectory))
           return;
-        this.button_Click(false);
-        this.button_Click_Event(false);
+        this.SetThemeFile(false);
+        this.LoadTheme(false);
       }
       else
       {

@@ -647,7 +647,7 @@ namespace GalvoTec.GALDEVEL
                     // A file cut short or not readable is refused. Once its fields have begun to
                     // replace the theme's (isToTimer cleared), the theme picked in the list is
                     // loaded again.
-                    if (!isToTimer) button_Click_Event(true);
+                    if (!isToTimer) LoadTheme(true);
                     MessageBox.Show(Form1.yuyan == 1 ? "主题文件无法读取！" : "The theme file cannot be read");
                 }
                 reader.Close(); reader.Dispose();

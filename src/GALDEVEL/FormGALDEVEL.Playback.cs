@@ -117,8 +117,8 @@ namespace GalvoTec.GALDEVEL
             if (theme < 0 || theme >= this.themeArray.Count)
                 return;
             this.myTheme = theme;
-            this.button_Click(true);
-            this.button_Click_Event(true);
+            this.SetThemeFile(true);
+            this.LoadTheme(true);
         }
 
         /// <summary>

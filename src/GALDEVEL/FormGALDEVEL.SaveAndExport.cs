@@ -73,10 +73,10 @@ namespace GalvoTec.GALDEVEL
 			// DoEvents lets the "working" label paint before the UI thread is blocked by the disk
 			// work.
 			Application.DoEvents();
-			// myTheme must point at the target slot before button_Click(true) runs and before the
+			// myTheme must point at the target slot before SetThemeFile(true) runs and before the
 			// paths below are built from themeArray[myTheme].
 			this.myTheme = this.myThemeT;
-			this.button_Click(true);
+			this.SetThemeFile(true);
 			// A Bitmap created from a file keeps that file locked until it is disposed. Every held
 			// image is released here so the folder delete and the copy below are not blocked by an
 			// open handle.
@@ -374,7 +374,7 @@ namespace GalvoTec.GALDEVEL
 			fileStream.Close();
 			fileStream.Dispose();
 			System.Threading.Thread.Sleep(100);
-			this.button_Click_Event(false);
+			this.LoadTheme(false);
 			this.labelZXCG.Hide();
 			this.ucThemeLocal1.Reset_Button();
 		}

@@ -45,8 +45,8 @@ namespace GalvoTec.GALDEVEL
 					break;
 				case 16:
 					this.myTheme = (int)info + (int)data * 10;
-					this.button_Click(true);
-					this.button_Click_Event(true);
+					this.SetThemeFile(true);
+					this.LoadTheme(true);
 					break;
 				case 32:
 					{
@@ -67,13 +67,13 @@ namespace GalvoTec.GALDEVEL
 						if (this.myTheme == i)
 						{
 							this.myTheme = i - 1;
-							this.button_Click_Event(true);
+							this.LoadTheme(true);
 							if (Directory.Exists(this.GifDirectory + this.ThemeML + (string)this.themeArray[i]))
 							{
 								Directory.Delete(this.GifDirectory + this.ThemeML + (string)this.themeArray[i], true);
 							}
 							this.themeArray.RemoveAt(i);
-							this.button_Click(true);
+							this.SetThemeFile(true);
 						}
 						else if (this.myTheme < i)
 						{
@@ -82,7 +82,7 @@ namespace GalvoTec.GALDEVEL
 								Directory.Delete(this.GifDirectory + this.ThemeML + (string)this.themeArray[i], true);
 							}
 							this.themeArray.RemoveAt(i);
-							this.button_Click(true);
+							this.SetThemeFile(true);
 						}
 						else
 						{
@@ -92,7 +92,7 @@ namespace GalvoTec.GALDEVEL
 							}
 							this.themeArray.RemoveAt(i);
 							this.myTheme--;
-							this.button_Click(true);
+							this.SetThemeFile(true);
 						}
 						this.ucThemeLocal1.Reset_Button();
 						break;

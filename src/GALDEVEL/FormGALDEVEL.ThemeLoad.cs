@@ -12,13 +12,13 @@ namespace GalvoTec.GALDEVEL
 	public partial class FormGALDEVEL : Form
 	{
 		/// <summary>
-		/// 主题按钮点事件
+		/// 加载选中的主题
 		/// </summary>
 		/// <param name="bl">
 		/// <para>false:需要加载本地主题目录</para>
 		/// <para>true：需要加载刚开机自动保存的主题配置文件</para>
 		/// </param>
-		private void button_Click_Event(bool bl = true)
+		private void LoadTheme(bool bl = true)
 		{
 
 			// The flag stays false for the whole reload and is set back to true only on the last

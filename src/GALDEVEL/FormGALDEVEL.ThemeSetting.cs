@@ -632,7 +632,7 @@ namespace GalvoTec.GALDEVEL
         /// The 320x320 flag is checked before the 480x480 flag, and any other state uses the
         /// 240x320 folder.
         /// </summary>
-        private void button_Click(bool bl)
+        private void SetThemeFile(bool bl)
         {
             if (!bl) return;
 

@@ -557,12 +557,11 @@ namespace GalvoTec.GALDEVEL
             }
             catch { }
             #endregion
-            // The button states are refreshed only after both files are read, so they reflect the
-            // loaded values.
-            this.button_Click(false);
+            // With false the theme list file is left as it was read.
+            this.SetThemeFile(false);
 
             // A working folder without a theme (a fresh start) is filled from the selected theme.
-            this.button_Click_Event(Directory.GetFiles(this.GifDirectory).Length == 0);
+            this.LoadTheme(Directory.GetFiles(this.GifDirectory).Length == 0);
 
             this.UcThemeLocalLunBo();
             this.QuhuaDQZT_Read();
