@@ -873,7 +873,7 @@ namespace GalvoTec.ValleTra
             else if (is84x05)
             {
                 // Same steps as the square layout, with a 15 px dot pitch on a 1260×75 canvas.
-                Bitmap bmp = new Bitmap((int)(1260), (int)(75));
+                Bitmap bmp = new Bitmap(1260, 75);
                 Graphics gh = Graphics.FromImage(bmp);
                 SolidBrush brush = new SolidBrush(Color.Black);
                 gh.FillRectangle(brush, 0, 0, 1260, 75);
